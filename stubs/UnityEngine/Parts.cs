@@ -22,7 +22,7 @@ namespace UnityEngine
 			else velocity = velocity + force * Engine.FixedStep / mass;
 		}
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 	}
 
@@ -94,7 +94,7 @@ namespace UnityEngine
 	{
 		internal virtual Vector2 offset { get { return Vector2.zero; } }
 
-		internal bool shown { get { return enabled && gameObject.inLevel && (renderer == null || renderer.enabled); } }
+		public bool shown { get { return enabled && gameObject.inLevel && (renderer == null || renderer.enabled); } }
 
 		public bool HitTest(Vector3 screenPosition)
 		{
@@ -104,7 +104,7 @@ namespace UnityEngine
 			return screenPosition.x >= cx - hw && screenPosition.x <= cx + hw && screenPosition.y >= cy - hh && screenPosition.y <= cy + hh;
 		}
 
-		internal Vector3 centre { get { return new Vector3(transform.position.x * Screen.width + offset.x, transform.position.y * Screen.height + offset.y, 0f); } }
+		public Vector3 centre { get { return new Vector3(transform.position.x * Screen.width + offset.x, transform.position.y * Screen.height + offset.y, 0f); } }
 	}
 
 	public class GUIText : GUIElement

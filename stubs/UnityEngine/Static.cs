@@ -147,6 +147,7 @@ namespace UnityEngine
 		public RectOffset margin = new RectOffset();
 		public Font font;
 		public int fontSize;
+		public float fixedWidth;
 		public TextAnchor alignment;
 		public TextClipping clipping;
 	}
