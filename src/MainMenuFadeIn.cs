@@ -20,8 +20,7 @@ public class MainMenuFadeIn : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // Alpha only goes down from 1, so this stop check is true only on the first step.
-        if (guiTextureColor.a >= 1.0f)
+        if (alphaValue < 0.0f)
         {
             CancelInvoke("increaseTransparency");
         }

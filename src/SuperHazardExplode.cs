@@ -45,7 +45,7 @@ public class SuperHazardExplode : MonoBehaviour {
 			if(gameManager.GetComponent<GameManager>().isDoubleScoreActivated()){
 				gameManager.GetComponent<GameManager>().addScore (10);
 			}else if(gameManager.GetComponent<GameManager>().isTripleScoreActivated()){
-				gameManager.GetComponent<GameManager>().addScore (10);
+				gameManager.GetComponent<GameManager>().addScore (15);
 			}else{
 				gameManager.GetComponent<GameManager>().addScore (5);
 			}
