@@ -38,22 +38,99 @@ public static partial class Levels {
 
 	static void FBAutoLoginLevel(){
 		MainCamera();
+		FBAutoLogin autoLogin = new GameObject("FBAutoLogin").AddComponent<FBAutoLogin>();
+		autoLogin.connectingToFacebookText = Label("ConnectingToFacebookText", 0.5f, 0.5f, "Connecting to Facebook...", 0.4f);
 	}
 
 	static void MainMenuLevel(){
 		MainCamera();
+		// The black cover, faded away by MainMenuFadeIn, hidden at once by MainMenu after a reset.
+		GUITexture black = Picture("BlackTexture", 0.5f, 0.5f, 1f, 1f);
+		black.color = new Color(0f, 0f, 0f, 1f);
+		new GameObject("MainMenuFadeIn").AddComponent<MainMenuFadeIn>().blackTexture = black;
+
+		MainMenu menu = new GameObject("MainMenu").AddComponent<MainMenu>();
+		menu.blackTexture = black;
+		menu.highScore_Barrel = Label("HighScore_Barrel", 0.5f, 0.72f, "HighScore: 0", 0.3f);
+		menu.start = Label("Start", 0.5f, 0.6f, "Start");
+		menu.launchTutorial = Label("LaunchTutorial", 0.5f, 0.5f, "Tutorial");
+		menu.leaderBoardText = Label("LeaderBoardText", 0.5f, 0.4f, "Leaderboard");
+		menu.exit = Label("Exit", 0.5f, 0.3f, "Exit");
+		menu.exit_and_LogOff = Label("Exit_and_LogOff", 0.5f, 0.2f, "Exit & Log Off", 0.3f);
+		menu.noInternetConnectionText = Label("NoInternetConnectionText", 0.5f, 0.1f, "No internet connection", 0.4f);
+		menu.noInternetConnectionText.enabled = false;
+		menu.facebookLogin = Picture("FacebookLogin", 0.85f, 0.6f, 0.16f, 0.08f);
+		menu.bragTexture = Picture("BragTexture", 0.85f, 0.45f, 0.16f, 0.08f);
+		menu.facebookFollowButton = Picture("FacebookFollowButton", 0.1f, 0.15f);
+		menu.twitterFollowButton = Picture("TwitterFollowButton", 0.2f, 0.15f);
+		menu.FeedLink = "www.dalleto.example/games/subsist";
+		menu.FeedLinkName = "Subsist";
+		menu.FeedLinkCaption = "Subsist by Dalleto";
+
+		// Kept across levels: its toggles are its children, so they stay with it.
+		GameObject sound = new GameObject("MainMenuSoundControl");
+		sound.AddComponent<AudioSource>().clip = Clip("MenuMusic");
+		MainMenuSoundControl soundControl = sound.AddComponent<MainMenuSoundControl>();
+		soundControl.gameMusicControl = Picture("GameMusicControl", 0.9f, 0.1f);
+		soundControl.soundEffectsControl = Picture("SoundEffectsControl", 0.8f, 0.1f);
+		soundControl.gameMusicControl.transform.parent = sound.transform;
+		soundControl.soundEffectsControl.transform.parent = sound.transform;
+		soundControl.muteMusicTexture = Blank("MuteMusicTexture");
+		soundControl.unMuteMusicTexture = Blank("UnMuteMusicTexture");
+		soundControl.muteSoundEffectsTexture = Blank("MuteSoundEffectsTexture");
+		soundControl.unMuteSoundEffectsTexture = Blank("UnMuteSoundEffectsTexture");
+
+		new GameObject("AdsObject").AddComponent<BannerADScript>();
+
+		// A shockwave effect that clears itself before the next one.
+		GameObject shockWave = Engine.Prefab("ShockWave");
+		shockWave.AddComponent<TimedDestroy>().timeToLive = 1.2f;
+		new GameObject("RandomShockWaves").AddComponent<RandomShockWaves>().shockWave = shockWave;
+
+		Picture("Logo", 0.5f, 0.88f).gameObject.AddComponent<GUIAspectRatioScale>();
 	}
 
 	static void Tutorial(){
 		MainCamera();
+		ToggleTutorial tutorial = new GameObject("ToggleTutorial").AddComponent<ToggleTutorial>();
+		// Each page is shown by a tap, one at a time.
+		tutorial.gameControls = Picture("GameControls", 0.25f, 0.7f, 0.3f, 0.3f);
+		tutorial.gameHUD = Picture("GameHUD", 0.75f, 0.7f, 0.3f, 0.3f);
+		tutorial.gamePickups = Picture("GamePickups", 0.25f, 0.3f, 0.3f, 0.3f);
+		tutorial.holdingDeviceTexture = Picture("HoldingDeviceTexture", 0.75f, 0.3f, 0.3f, 0.3f);
+		tutorial.gameControls.enabled = false;
+		tutorial.gameHUD.enabled = false;
+		tutorial.gamePickups.enabled = false;
+		tutorial.holdingDeviceTexture.enabled = false;
+		tutorial.instructions = Label("Instructions", 0.5f, 0.5f, "Tap to continue");
 	}
 
 	static void GameOverLevel(){
 		MainCamera();
+		Label("GameOver", 0.5f, 0.7f, "Score: 0").gameObject.AddComponent<GameOver>();
+		Label("SurvivalTimeScript", 0.5f, 0.4f, "Survival Time 0:00", 0.3f).gameObject.AddComponent<SurvivalTimeScript>();
+		NewHighScore newHighScore = new GameObject("NewHighScore").AddComponent<NewHighScore>();
+		newHighScore.survivalScoreText = Label("SurvivalScoreText", 0.5f, 0.6f, "Survival Score: 0", 0.3f);
+		newHighScore.totalScoreText = Label("TotalScoreText", 0.5f, 0.5f, "Total Score: 0", 0.3f);
+		newHighScore.survivalTimePower = 1.5;
+		newHighScore.robotExplosion = Engine.Prefab("RobotExplosion");
+		newHighScore.fireWorks = Engine.Prefab("FireWorks");
+		GameObject sound = new GameObject("GameOverSoundScript");
+		sound.AddComponent<AudioSource>();
+		GameOverSoundScript soundScript = sound.AddComponent<GameOverSoundScript>();
+		soundScript.gameOver = Clip("GameOver");
+		soundScript.newHighScore = Clip("NewHighScore");
 	}
 
 	static void Leaderboard(){
 		MainCamera();
+		FacebookLeaderBoard3_0 leaderboard = new GameObject("FacebookLeaderBoard3_0").AddComponent<FacebookLeaderBoard3_0>();
+		leaderboard.loadingText = Label("LoadingText", 0.5f, 0.5f, "Loading...");
+		leaderboard.backToMainMenu = Label("BackToMainMenu", 0.9f, 0.93f, "Back");
+		leaderboard.leaderboardTitleFont = new Font();
+		leaderboard.leaderboardTitleFont.name = "LeaderboardTitleFont";
+		leaderboard.leaderboardPlayerNameFont = new Font();
+		leaderboard.leaderboardPlayerNameFont.name = "LeaderboardPlayerNameFont";
 	}
 
 	// The orthographic main camera that Camera.main and the screen placements use.
