@@ -107,6 +107,12 @@ public static partial class Levels {
 
 	static void GameOverLevel(){
 		MainCamera();
+		// First, so that it reads the records before NewHighScore and SurvivalTimeScript raise them.
+		GameObject sound = new GameObject("GameOverSoundScript");
+		sound.AddComponent<AudioSource>();
+		GameOverSoundScript soundScript = sound.AddComponent<GameOverSoundScript>();
+		soundScript.gameOver = Clip("GameOver");
+		soundScript.newHighScore = Clip("NewHighScore");
 		Label("GameOver", 0.5f, 0.7f, "Score: 0").gameObject.AddComponent<GameOver>();
 		Label("SurvivalTimeScript", 0.5f, 0.4f, "Survival Time 0:00", 0.3f).gameObject.AddComponent<SurvivalTimeScript>();
 		NewHighScore newHighScore = new GameObject("NewHighScore").AddComponent<NewHighScore>();
@@ -115,11 +121,6 @@ public static partial class Levels {
 		newHighScore.survivalTimePower = 1.5;
 		newHighScore.robotExplosion = Engine.Prefab("RobotExplosion");
 		newHighScore.fireWorks = Engine.Prefab("FireWorks");
-		GameObject sound = new GameObject("GameOverSoundScript");
-		sound.AddComponent<AudioSource>();
-		GameOverSoundScript soundScript = sound.AddComponent<GameOverSoundScript>();
-		soundScript.gameOver = Clip("GameOver");
-		soundScript.newHighScore = Clip("NewHighScore");
 	}
 
 	static void Leaderboard(){
