@@ -39,6 +39,7 @@ static class Program
 
 	static void Run(string[] words)
 	{
+		Fold(null);
 		switch (words[0]) {
 		case "wait":
 			for (int n = (int)Math.Round(Number(words[1]) / Engine.FrameTime); n > 0 && !Engine.HasQuit; n--) Frame();

@@ -63,22 +63,7 @@ public static partial class Levels {
 		menu.bragTexture = Picture("BragTexture", 0.85f, 0.45f, 0.16f, 0.08f);
 		menu.facebookFollowButton = Picture("FacebookFollowButton", 0.1f, 0.15f);
 		menu.twitterFollowButton = Picture("TwitterFollowButton", 0.2f, 0.15f);
-		menu.FeedLink = "www.dalleto.example/games/subsist";
-		menu.FeedLinkName = "Subsist";
-		menu.FeedLinkCaption = "Subsist by Dalleto";
-
-		// Kept across levels: its toggles are its children, so they stay with it.
-		GameObject sound = new GameObject("MainMenuSoundControl");
-		sound.AddComponent<AudioSource>().clip = Clip("MenuMusic");
-		MainMenuSoundControl soundControl = sound.AddComponent<MainMenuSoundControl>();
-		soundControl.gameMusicControl = Picture("GameMusicControl", 0.9f, 0.1f);
-		soundControl.soundEffectsControl = Picture("SoundEffectsControl", 0.8f, 0.1f);
-		soundControl.gameMusicControl.transform.parent = sound.transform;
-		soundControl.soundEffectsControl.transform.parent = sound.transform;
-		soundControl.muteMusicTexture = Blank("MuteMusicTexture");
-		soundControl.unMuteMusicTexture = Blank("UnMuteMusicTexture");
-		soundControl.muteSoundEffectsTexture = Blank("MuteSoundEffectsTexture");
-		soundControl.unMuteSoundEffectsTexture = Blank("UnMuteSoundEffectsTexture");
+		MenuSoundControl();
 
 		new GameObject("AdsObject").AddComponent<BannerADScript>();
 
@@ -92,6 +77,7 @@ public static partial class Levels {
 
 	static void Tutorial(){
 		MainCamera();
+		MenuSoundControl();
 		ToggleTutorial tutorial = new GameObject("ToggleTutorial").AddComponent<ToggleTutorial>();
 		// Each page is shown by a tap, one at a time.
 		tutorial.gameControls = Picture("GameControls", 0.25f, 0.7f, 0.3f, 0.3f);
@@ -132,6 +118,22 @@ public static partial class Levels {
 		leaderboard.leaderboardTitleFont.name = "LeaderboardTitleFont";
 		leaderboard.leaderboardPlayerNameFont = new Font();
 		leaderboard.leaderboardPlayerNameFont.name = "LeaderboardPlayerNameFont";
+	}
+
+	// The menu music and its toggles, kept across levels as a single instance: the toggles are its
+	// children, so they stay with it. A level that leaves for the game destroys it.
+	static void MenuSoundControl(){
+		GameObject sound = new GameObject("MainMenuSoundControl");
+		sound.AddComponent<AudioSource>().clip = Clip("MenuMusic");
+		MainMenuSoundControl soundControl = sound.AddComponent<MainMenuSoundControl>();
+		soundControl.gameMusicControl = Picture("GameMusicControl", 0.9f, 0.1f);
+		soundControl.soundEffectsControl = Picture("SoundEffectsControl", 0.8f, 0.1f);
+		soundControl.gameMusicControl.transform.parent = sound.transform;
+		soundControl.soundEffectsControl.transform.parent = sound.transform;
+		soundControl.muteMusicTexture = Blank("MuteMusicTexture");
+		soundControl.unMuteMusicTexture = Blank("UnMuteMusicTexture");
+		soundControl.muteSoundEffectsTexture = Blank("MuteSoundEffectsTexture");
+		soundControl.unMuteSoundEffectsTexture = Blank("UnMuteSoundEffectsTexture");
 	}
 
 	// The orthographic main camera that Camera.main and the screen placements use.

@@ -93,10 +93,7 @@ namespace UnityEngine
 			GUILayout.Clear();
 			Each("OnGUI");
 			Drawn = GUILayout.Lines();
-			foreach (var d in doomed.Where(d => d.Value <= Time.now + 1e-9).ToList()) {
-				doomed.Remove(d);
-				Kill(d.Key);
-			}
+			EndOfFrame();
 			if (pendingLevel != null) Load(pendingLevel);
 		}
 
@@ -131,6 +128,16 @@ namespace UnityEngine
 			List<MonoBehaviour> built = toAwake;
 			toAwake = null;
 			foreach (MonoBehaviour b in built) Awake(b);
+			EndOfFrame();
+		}
+
+		// Objects destroyed now (or while the level loaded) go before the next frame.
+		static void EndOfFrame()
+		{
+			foreach (var d in doomed.Where(d => d.Value <= Time.now + 1e-9).ToList()) {
+				doomed.Remove(d);
+				Kill(d.Key);
+			}
 		}
 
 		internal static GameObject Root(Object o)
