@@ -80,7 +80,13 @@ namespace UnityEngine
 			Input.NextFrame();
 			List<Action> due = later;
 			later = new List<Action>();
-			foreach (Action a in due) a();
+			foreach (Action a in due) {
+				try {
+					a();
+				} catch (Exception e) {
+					Error(e.TargetSite == null ? "callback" : e.TargetSite.DeclaringType.Name + "." + e.TargetSite.Name, e);
+				}
+			}
 			Starts();
 			while (fixedTime + FixedStep <= Time.now + 1e-9) {
 				fixedTime += FixedStep;
@@ -193,10 +199,11 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Copy(source, map);
 			copy.name = source.name + "(Clone)";
-			copy.transform.position = position ?? source.transform.position;
-			copy.transform.rotation = position.HasValue ? rotation : source.transform.rotation;
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+			copy.transform.parent = null;
+			copy.transform.position = position ?? source.transform.position;
+			copy.transform.rotation = position.HasValue ? rotation : source.transform.rotation;
 			foreach (var b in map.Values.OfType<MonoBehaviour>().ToList()) Added(b);
 			return original is Component ? map[original] : copy;
 		}
@@ -238,7 +245,7 @@ namespace UnityEngine
 			try {
 				return m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
 			} catch (TargetInvocationException e) {
-				Error(b, name, e.InnerException);
+				Error(b.GetType().Name + "." + name, e.InnerException);
 				return null;
 			}
 		}
@@ -256,10 +263,10 @@ namespace UnityEngine
 			return methods[key] = found;
 		}
 
-		static void Error(MonoBehaviour b, string method, Exception e)
+		static void Error(string where, Exception e)
 		{
 			ScriptThrew = true;
-			Print("Error: " + e.GetType().Name + " in " + b.GetType().Name + "." + method + ": " + e.Message);
+			Print("Error: " + e.GetType().Name + " in " + where + ": " + e.Message);
 		}
 
 		internal static void AddInvoke(MonoBehaviour b, string method, float time, float rate)
@@ -310,7 +317,7 @@ namespace UnityEngine
 				try {
 					more = e.MoveNext();
 				} catch (Exception ex) {
-					Error(r.behaviour, "coroutine", ex);
+					Error(r.behaviour.GetType().Name + ".coroutine", ex);
 					more = false;
 				}
 				if (!more) { r.stack.Pop(); continue; }
