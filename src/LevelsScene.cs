@@ -36,18 +36,16 @@ public static partial class Levels {
 		GUITexture soundEffectsControl = Picture("SoundEffectsControl", 0.55f, 0.3f, 0.08f, 0.1f);
 
 		// Prefabs
-		GameObject[] items = {
-			ShieldPickup("LowShield", GameManager.ShieldType.LowShield),
-			ShieldPickup("MidShield", GameManager.ShieldType.MidShield),
-			ShieldPickup("HighShield", GameManager.ShieldType.HighShield),
-			BodyPrefab("DoubleShotUpgrade", "DoubleShotUpgrade"),
-			BodyPrefab("TripleShotUpgrade", "TripleShotUpgrade"),
-			BodyPrefab("FireRateBoost", "FireRateBoost"),
-			BodyPrefab("HealthPackage", "HealthPackage"),
-			BodyPrefab("MissileRateBoost", "MissileRateBoost"),
-			BodyPrefab("SatelliteUpgrade", "SatelliteUpgrade"),
-			BodyPrefab("PowerBombItem", "PowerBombItem")
-		};
+		GameObject lowShield = ShieldPickup("LowShield", GameManager.ShieldType.LowShield);
+		GameObject doubleShotUpgrade = BodyPrefab("DoubleShotUpgrade", "DoubleShotUpgrade");
+		GameObject tripleShotUpgrade = BodyPrefab("TripleShotUpgrade", "TripleShotUpgrade");
+		GameObject healthPackage = BodyPrefab("HealthPackage", "HealthPackage");
+		GameObject satelliteUpgrade = BodyPrefab("SatelliteUpgrade", "SatelliteUpgrade");
+		GameObject powerBombItem = BodyPrefab("PowerBombItem", "PowerBombItem");
+		GameObject[] items = { lowShield, ShieldPickup("MidShield", GameManager.ShieldType.MidShield),
+			ShieldPickup("HighShield", GameManager.ShieldType.HighShield), doubleShotUpgrade, tripleShotUpgrade,
+			BodyPrefab("FireRateBoost", "FireRateBoost"), healthPackage, BodyPrefab("MissileRateBoost", "MissileRateBoost"),
+			satelliteUpgrade, powerBombItem };
 		GameObject barrel = Barrel(items);
 		GameObject superHazard = BodyPrefab("SuperHazard", "SuperHazard");
 		SuperHazardExplode superExplode = superHazard.AddComponent<SuperHazardExplode>();
@@ -233,17 +231,17 @@ public static partial class Levels {
 		powerBomb.powerBomb.AddComponent<TimedDestroy>().timeToLive = 2f;
 		powerBomb.powerBombScoreText = powerBombScoreText;
 		powerBomb.powerBombGUITexture = powerBombTexture;
-		powerBomb.lowShieldItem = items[0];
-		powerBomb.healthPackageItem = items[6];
-		powerBomb.satelliteItem = items[8];
-		powerBomb.powerBombItem = items[9];
+		powerBomb.lowShieldItem = lowShield;
+		powerBomb.healthPackageItem = healthPackage;
+		powerBomb.satelliteItem = satelliteUpgrade;
+		powerBomb.powerBombItem = powerBombItem;
 		powerBomb.powerBombItemSpawnGameObject = Spot("PowerBombItemSpawn", 0f, 150f);
 
 		TimedItemSpawn timedItems = new GameObject("TimedItemSpawn").AddComponent<TimedItemSpawn>();
-		timedItems.doubleShotUpgrade = items[3];
-		timedItems.tripleShotUpgrade = items[4];
-		timedItems.satelliteUpgrade = items[8];
-		timedItems.powerBombItem = items[9];
+		timedItems.doubleShotUpgrade = doubleShotUpgrade;
+		timedItems.tripleShotUpgrade = tripleShotUpgrade;
+		timedItems.satelliteUpgrade = satelliteUpgrade;
+		timedItems.powerBombItem = powerBombItem;
 		timedItems.timedUpgradeSpawner = Spot("TimedUpgradeSpawner", -200f, 100f);
 		timedItems.timedPowerBombSpawner = Spot("TimedPowerBombSpawner", 200f, 100f);
 
