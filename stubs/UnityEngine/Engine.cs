@@ -130,11 +130,20 @@ namespace UnityEngine
 			Application.loadedLevelName = level;
 			Print("Loaded level " + level);
 			toAwake = new List<MonoBehaviour>();
+			int first = objects.Count;
 			BuildLevel(level);
 			List<MonoBehaviour> built = toAwake;
 			toAwake = null;
 			foreach (MonoBehaviour b in built) Awake(b);
+			PlayOnAwake(objects.Skip(first).Where(o => o.inLevel).SelectMany(o => o.components));
 			EndOfFrame();
+		}
+
+		// A sound with a clip that plays on awake starts when its object comes into the level.
+		static void PlayOnAwake(IEnumerable<Object> parts)
+		{
+			foreach (AudioSource source in parts.OfType<AudioSource>().ToList())
+				if (source.playOnAwake && source.clip != null) source.Play();
 		}
 
 		// Objects destroyed now (or while the level loaded) go before the next frame.
@@ -205,6 +214,7 @@ namespace UnityEngine
 			copy.transform.position = position ?? source.transform.position;
 			copy.transform.rotation = position.HasValue ? rotation : source.transform.rotation;
 			foreach (var b in map.Values.OfType<MonoBehaviour>().ToList()) Added(b);
+			PlayOnAwake(map.Values);
 			return original is Component ? map[original] : copy;
 		}
 
