@@ -32,6 +32,9 @@ public static class Levels {
 		ScreenFadeOut fadeOut = new GameObject("ScreenFadeOut").AddComponent<ScreenFadeOut>();
 		fadeOut.blackTexture = black;
 		fadeOut.logoTexture = logo;
+		// The fade out starts from the clear cover and the full logo.
+		fadeOut.alphaValue = 0f;
+		fadeOut.logoAlphaValue = 1f;
 		// Long enough for ScreenFadeOut, which starts at 4.5 s, to show.
 		new GameObject("SpashSreenScript").AddComponent<SpashSreenScript>().splashScreenTime = 6.5f;
 	}

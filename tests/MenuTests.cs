@@ -1,0 +1,328 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Facebook;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 4: splash, auto-login, main menu, Facebook, leaderboard and ads.</summary>
+public class MenuTests
+{
+	const string NoPlayer = "{\"appId\":\"1\",\"users\":[]}";
+	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+	static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
+
+	// The screens printed by `screen`, in order, each with the log lines that follow it.
+	static string[] Screens(GameRun run) { return run.Output.Split("\nlevel ").Skip(1).ToArray(); }
+
+	// Job 1: the logo fades in over the black cover, fades out from 4.5 s, then the main menu at 6.5 s.
+	[Fact]
+	public void Splash_FadesInAndOutThenLoadsMainMenu()
+	{
+		GameRun run = GameRun.Play("Splash", "wait 1;screen;wait 5.3;screen;wait 0.3");
+		string[] screens = Screens(run);
+		Assert.Contains("texture BlackTexture: BlackTexture RGBA(0, 0, 0, 0.81)", screens[0]);
+		Assert.Contains("texture LogoTexture: LogoTexture grey 0.19", screens[0]);
+		Assert.Contains("texture BlackTexture: BlackTexture RGBA(0, 0, 0, 0.35)", screens[1]);
+		Assert.Contains("texture LogoTexture: LogoTexture grey 0.65", screens[1]);
+		Assert.DoesNotContain("Loaded level MainMenu", screens[0]);
+		Assert.StartsWith("Splash\n", screens[1]);
+		Assert.Contains("Load Main Menu\nLoaded level MainMenu", screens[1]);
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 2: auto-login off goes straight to the menu; on, the text shows while Init and Login run,
+	// and the menu loads once logged in or once the login failed.
+	[Theory]
+	[InlineData("FbAutoLogin=0", null, "MainMenu", null)]
+	[InlineData("FbAutoLogin=1", null, "FBAutoLogin\ntext ConnectingToFacebookText: \"Connecting to Facebook...\"", "Login was successful!")]
+	[InlineData("FbAutoLogin=1", NoPlayer, "FBAutoLogin\ntext ConnectingToFacebookText: \"Connecting to Facebook...\"", "Error Response:\nNo player to sign in")]
+	public void AutoLogin_ReachesMainMenu(string prefs, string facebook, string firstScreen, string login)
+	{
+		GameRun run = GameRun.Play("FBAutoLogin", "wait 0.02;screen;wait 0.1", prefs, facebook);
+		Assert.StartsWith(firstScreen, Screens(run)[0]);
+		string beforeMenu = run.Output.Substring(0, run.Output.IndexOf("Loaded level MainMenu"));
+		if (login == null) Assert.DoesNotContain("Facebook was initialized", beforeMenu);
+		else Assert.Contains("Facebook was initialized\n" + login, beforeMenu);
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 3: high score, banner on the first frame, the cover cleared and left at 0, a ping every
+	// 6 s, and the sound toggles kept in prefs and across loads as one instance, hidden elsewhere.
+	[Fact]
+	public void MainMenu_Opens()
+	{
+		GameRun run = GameRun.Play("MainMenu", "wait 0.5;screen;wait 7.5;screen;click GameMusicControl;click SoundEffectsControl;"
+			+ "inspect MainMenuSoundControl;click FacebookFollowButton;click FacebookFollowButton;wait 1.1;screen;"
+			+ "click GameMusicControl;inspect MainMenuSoundControl;click LaunchTutorial;wait 0.1;screen", "HighScore=77");
+		string[] screens = Screens(run);
+		Assert.StartsWith("Loaded level MainMenu\nBanner: requested\n", run.Output);
+		Assert.Contains("text HighScore_Barrel: \"HighScore: 77\"", screens[0]);
+		Assert.Contains("texture BlackTexture: BlackTexture RGBA(0, 0, 0, 0.91)", screens[0]);
+		Assert.Contains("texture BlackTexture: BlackTexture RGBA(0, 0, 0, 0)\n", screens[1]);
+		Assert.Equal(2, Count(run.Output.Substring(0, run.Output.IndexOf("inspect")), "Coroutine run!\n8.8.8.8\nInternet connection available"));
+		Assert.Contains("audio MenuMusic stopped disabled", screens[1]);
+		Assert.Contains("texture GameMusicControl: UnMuteMusicTexture", screens[2]);
+		Assert.Contains("texture SoundEffectsControl: UnMuteSoundEffectsTexture", screens[2]);
+		Assert.Equal(1, Count(screens[2], "object MainMenuSoundControl"));
+		Assert.Contains("audio MenuMusic playing", screens[2]);
+		Assert.StartsWith("Tutorial_new", screens[3]);
+		Assert.Contains("object MainMenuSoundControl", screens[3]);
+		Assert.DoesNotContain("texture GameMusicControl", screens[3]);
+		Assert.DoesNotContain("texture SoundEffectsControl", screens[3]);
+		Assert.Equal(0, run.Pref("MusicEnabled"));
+		Assert.Equal(1, run.Pref("SoundEffectsEnabled"));
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 4 and the start routing rule: FirstGame 0 or any value but 1 leaves firstGame true (the
+	// tutorial with StartGame 1); 1 goes to the game without the menu music.
+	[Theory]
+	[InlineData(0, "Tutorial_new", 1)]
+	[InlineData(1, "Scene", 0)]
+	[InlineData(2, "Tutorial_new", 1)]
+	public void Start_RoutesByFirstGame(int firstGame, string level, int startGame)
+	{
+		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click Start;screen", "FirstGame=" + firstGame);
+		string screen = Screens(run)[0];
+		Assert.StartsWith(level + "\n", screen);
+		Assert.Equal(level == "Tutorial_new", screen.Contains("object MainMenuSoundControl"));
+		Assert.Equal(startGame, run.Pref("StartGame"));
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 5: the tutorial button opens Tutorial_new, Exit quits.
+	[Theory]
+	[InlineData("LaunchTutorial", "Banner: destroyed\nLoaded level Tutorial_new\n")]
+	[InlineData("Exit", "Quit\n")]
+	public void MenuButtons_TutorialAndExit(string button, string end)
+	{
+		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click " + button);
+		Assert.EndsWith(end, run.Output);
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 6: login from the menu, the score upload and the high score post once; Exit & log off
+	// logged in quits; logged out it only clears auto-login, and a click on login while one is
+	// under way reloads the menu after 3 s.
+	[Fact]
+	public void FacebookLogin_FromMenu_AndLogOff()
+	{
+		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click FacebookLogin;wait 0.5;screen;prefs;click Exit_and_LogOff;wait 1",
+			"LastTotalScore=5000 HighScore=5000 NewHighScoreObtained=1");
+		string screen = Screens(run)[0];
+		Assert.Contains("Login facebook\nFacebook was initialized\nLogin was successful!", run.Output);
+		Assert.Equal(1, Count(run.Output, "Entered Score Callback"));
+		Assert.Equal(1, Count(run.Output, "Score successfully posted"));
+		Assert.Equal(1, Count(run.Output, "FB.Feed: I got a new Highscore of 5000 points in Subsist by Dalleto"));
+		Assert.DoesNotContain("texture FacebookLogin", screen);
+		Assert.Contains("texture BragTexture", screen);
+		Assert.Contains("text LeaderBoardText: \"Leaderboard\" white", screen);
+		Assert.Contains("text Exit_and_LogOff: \"Exit & Log Off\" white", screen);
+		Assert.Contains("pref FbAutoLogin = 1", screen);
+		Assert.EndsWith("AutoLogin: 0\nQuit\n", run.Output);
+		Assert.Equal(0, run.Pref("FbAutoLogin"));
+		Assert.Equal(0, run.ExitCode);
+
+		run = GameRun.Play("MainMenu", "wait 0.2;click Exit_and_LogOff;click FacebookLogin;wait 2.9;screen;wait 0.2", "FbAutoLogin=1", NoPlayer);
+		Assert.Contains("No player to sign in", run.Output);
+		Assert.Contains("AutoLogin: 0", run.Output);
+		Assert.DoesNotContain("Quit", run.Output);
+		Assert.Equal(0, run.Pref("FbAutoLogin"));
+		Assert.Equal(1, Count(run.Output.Substring(0, run.Output.IndexOf("\nlevel ")), "Loaded level"));
+		Assert.Contains("Loaded level MainMenu", Screens(run)[0]);
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 7: brag posts the last score and survival time; a follow button opens its page once,
+	// and a later click reloads the menu 1 s after, which lets it open again.
+	[Fact]
+	public void BragAndFollow()
+	{
+		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click BragTexture;click TwitterFollowButton;click FacebookFollowButton;"
+			+ "wait 0.9;screen;wait 0.2;click FacebookFollowButton", "FbAutoLogin=1 LastTotalScore=300 LastSurvivalTime=125 FacebookScoreUploaded=1");
+		string[] parts = run.Output.Split("\nlevel ");
+		Assert.Contains("FB.Feed: I just scored 300 points surviving for 2:05 in Subsist by Dalleto", parts[0]);
+		Assert.Equal(1, Count(parts[0], "OpenURL"));
+		Assert.Contains("OpenURL: https://www.twitter.com/DalletoSocial", parts[0]);
+		Assert.Equal(1, Count(parts[0], "Loaded level MainMenu"));
+		Assert.Contains("Loaded level MainMenu", parts[1]);
+		Assert.Contains("OpenURL: https://www.facebook.com/connectwithDalleto", parts[1].Substring(parts[1].IndexOf("Loaded level MainMenu")));
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 8: the leaderboard from the menu once logged in: rows, highlight, countdown, a drag and a
+	// fling that slows to a stop, back by Escape and by the back text.
+	[Fact]
+	public void Leaderboard_FromMenu()
+	{
+		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click LeaderBoardText;click FacebookLogin;wait 0.2;click LeaderBoardText;wait 0.5;"
+			+ "screen;touch LoadingText;drag 0 -200;screen;untouch;wait 3;screen;wait 1;screen;key Escape;wait 0.2;click LeaderBoardText;click BackToMainMenu");
+		string[] screens = Screens(run);
+		Assert.Equal(1, Count(run.Output.Substring(0, run.Output.IndexOf("Login facebook")), "Loaded level"));
+		Assert.StartsWith("FacebookLeaderboard\n", screens[0]);
+		Assert.Contains("drawn Leaderboard {blue}", screens[0]);
+		Assert.Matches(new Regex("drawn Resetting in: \\d days \\d+ Hours \\d+ minutes"), screens[0]);
+		Assert.Contains("drawn 1 {white} | [picture 150x150] | Sam Okafor {white} | 7350 {white}\n"
+			+ "drawn 2 {yellow} | [picture 150x150] | Alex Rivera {yellow} | 4200 {yellow}\n"
+			+ "drawn 3 {white} | [picture 150x150] | Mia Lindqvist {white} | 1980 {white}", screens[0]);
+		Assert.Equal(3, Count(run.Output, "Row pic Obtained!!!"));
+		Assert.Contains("drawn scroll (0.0, 0.0)", screens[0]);
+		Assert.Contains("drawn scroll (0.0, -200.0)", screens[1]);
+		string stopped = Regex.Match(screens[2], "drawn scroll .*").Value;
+		Assert.NotEqual("drawn scroll (0.0, -200.0)", stopped);
+		Assert.Contains(stopped, screens[3]);
+		int escape = screens[3].IndexOf("Loaded level MainMenu"), again = screens[3].IndexOf("Loaded level FacebookLeaderboard");
+		Assert.InRange(escape, 0, again);
+		Assert.True(screens[3].LastIndexOf("Loaded level MainMenu") > again, screens[3]);
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 27: the banner asked for in the menu and in the game, destroyed before the level change.
+	[Fact]
+	public void Banner_MenuAndGame()
+	{
+		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click Start;wait 0.2", "FirstGame=1");
+		Assert.StartsWith("Loaded level MainMenu\nBanner: requested\n", run.Output);
+		Assert.Contains("Banner: shown\n", run.Output);
+		Assert.StartsWith("Banner: destroyed\nLoaded level Scene\nBanner: requested\nBanner: hidden\n", run.After("Banner: destroyed"));
+		Assert.Equal(0, run.ExitCode);
+	}
+
+	// Job 27: nothing in the game asks for an interstitial, so through the menu's AdsObject.
+	[Fact]
+	public void Interstitial_ShowsOnceLoaded()
+	{
+		Level.Load("MainMenu");
+		BannerADScript ads = Level.Get<BannerADScript>("AdsObject");
+		ads.RequestInterstitial();
+		ads.ShowInterstitial();
+		Assert.EndsWith("Interstitial is not ready yet.\n", Level.Log);
+		Level.Wait(0.02f);
+		ads.ShowInterstitial();
+		Assert.Contains("HandleInterstitialLoaded event received.", Level.Log);
+		Assert.EndsWith("Interstitial: shown\nHandleInterstitialOpened event received\n", Level.Log);
+		ads.ShowInterstitial();
+		Assert.EndsWith("HandleInterstitialOpened event received\nInterstitial is not ready yet.\n", Level.Log);
+	}
+
+	// Job 28: both postToUserWall methods (MainMenu's hides FacebookLogin's) post to me/feed when
+	// logged in, and only say so when logged out.
+	[Fact]
+	public void PostToUserWall()
+	{
+		PlayerPrefs.SetInt("FbAutoLogin", 0);
+		PlayerPrefs.SetInt("LastTotalScore", 0);
+		PlayerPrefs.SetInt("NewHighScoreObtained", 0);
+		Level.Load("MainMenu");
+		MainMenu menu = Level.Get<MainMenu>("MainMenu");
+		FB.Login("", null);
+		Level.Wait(0.02f);
+		menu.postToUserWall("Menu", "Cap", "Desc", "menu.png");
+		((FacebookLogin)menu).postToUserWall("Base", "Cap", "Desc", "base.png");
+		Level.Wait(0.1f);
+		Assert.Contains("FB.API me/feed: Menu / Cap / Desc", Level.Log);
+		Assert.Contains("FB.API me/feed: Base / Cap / Desc", Level.Log);
+		Dictionary<string, string> fromMenu = FB.Posts.Last(p => p.GetValueOrDefault("name") == "Menu");
+		Dictionary<string, string> fromBase = FB.Posts.Last(p => p.GetValueOrDefault("name") == "Base");
+		Assert.Equal("www.dalleto.example/games/subsist", fromMenu["link"]);
+		Assert.False(fromMenu.ContainsKey("picture"));
+		Assert.Equal("base.png", fromBase["picture"]);
+		Assert.Equal(2, Count(Level.Log, "Status post successful!"));
+
+		FB.Logout();
+		menu.postToUserWall("Menu", "Cap", "Desc", "menu.png");
+		((FacebookLogin)menu).postToUserWall("Base", "Cap", "Desc", "base.png");
+		Assert.EndsWith("You must log in before using this function\nYou must log in before using this function\n", Level.Log);
+	}
+
+	// Rule: getFBScoreCallback. No score on the server counts as 0 and uploads once; a higher one
+	// uploads nothing; the feed only with NewHighScoreObtained 1.
+	[Theory]
+	[InlineData("{\"data\":[]}", 1, 1, 1)]
+	[InlineData("{\"data\":[]}", 0, 1, 0)]
+	[InlineData("{\"data\":[{\"score\":9000}]}", 0, 0, 0)]
+	public void GetFBScoreCallback(string reply, int newHighScore, int uploads, int feeds)
+	{
+		PlayerPrefs.SetInt("FbAutoLogin", 1);
+		PlayerPrefs.SetInt("LastTotalScore", 0);
+		PlayerPrefs.SetInt("NewHighScoreObtained", 0);
+		PlayerPrefs.SetInt("HighScore", 100);
+		Level.Load("MainMenu");
+		Level.Wait(0.2f);
+		MethodInfo callback = typeof(MainMenu).GetMethod("getFBScoreCallback", Hidden);
+		PlayerPrefs.SetInt("LastTotalScore", 100);
+		PlayerPrefs.SetInt("FacebookScoreUploaded", 0);
+		PlayerPrefs.SetInt("NewHighScoreObtained", newHighScore);
+		int start = Level.Log.Length;
+		for (int n = 0; n < 2; n++) callback.Invoke(Level.Get<MainMenu>("MainMenu"), new object[] { new FBResult(reply) });
+		Level.Wait(0.1f);
+		string log = Level.Log.Substring(start);
+		FB.API("/me/scores", HttpMethod.POST, null, new Dictionary<string, string> { { "score", "4200" } });
+		Assert.Equal(uploads, Count(log, "Score successfully posted"));
+		Assert.Equal(feeds, Count(log, "FB.Feed: I got a new Highscore of 100 points in Subsist by Dalleto"));
+		Assert.Equal(1, PlayerPrefs.GetInt("FacebookScoreUploaded"));
+		Assert.Equal(0, PlayerPrefs.GetInt("NewHighScoreObtained"));
+	}
+
+	// Rule: FacebookLogin.LoginCallback on an error, a cancelled login and a success.
+	[Theory]
+	[InlineData("Denied", "Error Response:\nDenied", true)]
+	[InlineData(null, "Login cancelled by Player", true)]
+	[InlineData(null, "Login was successful!", false)]
+	public void LoginCallback(string error, string line, bool failed)
+	{
+		PlayerPrefs.SetInt("FbAutoLogin", 0);
+		PlayerPrefs.SetInt("FacebookLoggedIn", 0);
+		Level.Load("MainMenu");
+		FB.Logout();
+		if (!failed) {
+			FB.Login("", null);
+			Level.Wait(0.02f);
+		}
+		MainMenu menu = Level.Get<MainMenu>("MainMenu");
+		menu.loginFailed = !failed;
+		typeof(FacebookLogin).GetMethod("LoginCallback", Hidden).Invoke(menu, new object[] { new FBResult("{}", error) });
+		Assert.EndsWith(line + "\n", Level.Log);
+		Assert.Equal(failed, menu.loginFailed);
+		Assert.Equal(failed ? 0 : 1, PlayerPrefs.GetInt("FacebookLoggedIn"));
+	}
+
+	// Rule: the leaderboard's parse keeps the reply's order and at most leaderboardFriendCount rows;
+	// a failed request shows the board empty. Logged out at first, so the board logs in itself.
+	[Theory]
+	[InlineData("{\"data\":[{\"user\":{\"id\":\"7\",\"name\":\"Low\"},\"score\":5},{\"user\":{\"id\":\"8\",\"name\":\"High\"},\"score\":90},"
+		+ "{\"user\":{\"id\":\"9\",\"name\":\"Cut\"},\"score\":50}]}", null,
+		"1 {white} | [picture 150x150] | Low {white} | 5 {white}", "2 {white} | [picture 150x150] | High {white} | 90 {white}")]
+	[InlineData(null, "Server down")]
+	public void LeaderboardScores(string reply, string error, params string[] rows)
+	{
+		FB.Logout();
+		Level.Load("FacebookLeaderboard");
+		FacebookLeaderBoard3_0 board = Level.Get<FacebookLeaderBoard3_0>("FacebookLeaderBoard3_0");
+		board.leaderboardFriendCount = 2;
+		board.getScoresCallback(new FBResult(reply, error));
+		Level.Wait(0.2f);
+		Assert.Contains("Login was successful!", Level.Log);
+		Assert.StartsWith("Leaderboard {blue}", Engine.Drawn[0]);
+		Assert.Equal(rows, Engine.Drawn.Where(l => l.Length > 0 && char.IsDigit(l[0])).ToArray());
+		Assert.False(Level.Get<GUIText>("LoadingText").enabled);
+	}
+
+	// Rule: the countdown runs to the next Sunday 00:00 UTC.
+	[Fact]
+	public void LeaderboardResetCountdown()
+	{
+		Level.Load("FacebookLeaderboard");
+		Level.Wait(1.1f);
+		Match shown = Regex.Match(Level.Log, "Resetting in: (\\d+) days (\\d+) Hours (\\d+) minutes");
+		Assert.True(shown.Success, Level.Log);
+		DateTime now = DateTime.UtcNow;
+		TimeSpan left = now.Date.AddDays(7 - (int)now.DayOfWeek) - now;
+		TimeSpan gap = left - new TimeSpan(int.Parse(shown.Groups[1].Value), int.Parse(shown.Groups[2].Value), int.Parse(shown.Groups[3].Value), 0);
+		Assert.InRange(gap.TotalSeconds, -5, 65);
+	}
+}
