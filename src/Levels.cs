@@ -174,6 +174,13 @@ public static class Levels {
 		return texture;
 	}
 
+	// A sound that its script plays when the time comes, not when the level opens.
+	static void ScriptSound(GameObject owner, string clip){
+		AudioSource source = owner.AddComponent<AudioSource>();
+		source.clip = Clip(clip);
+		source.playOnAwake = false;
+	}
+
 	static AudioClip Clip(string name){
 		AudioClip clip = new AudioClip();
 		clip.name = name;
@@ -183,6 +190,7 @@ public static class Levels {
 
 	static void TutorialNew(){
 		MainCamera();
+		MenuSoundControl();
 		new GameObject("GameManagerObject");
 
 		GameObject player = new GameObject("Player");
@@ -258,7 +266,7 @@ public static class Levels {
 		move.exitTutorialText = Label("ExitTutorialText", 0.7f, 0.28f, "Exit", 0.16f);
 
 		GameObject managerObject = new GameObject("TutorialManager");
-		managerObject.AddComponent<AudioSource>().clip = Clip("AirSupportReady");
+		ScriptSound(managerObject, "AirSupportReady");
 		TutorialManager manager = managerObject.AddComponent<TutorialManager>();
 		manager.airSupportReadinessText = Label("AirSupportReadinessText", 0.08f, 0.85f, "98.5%", 0.1f, 0.05f);
 		manager.airSupportNotReadyTexture = Picture("AirSupportNotReadyTexture", 0.18f, 0.85f, 0.06f, 0.08f);
@@ -476,7 +484,7 @@ public static class Levels {
 		pauseMenu.quitToMainMenuText = quitToMainMenuText;
 
 		GameObject airSupportObject = new GameObject("AirSupportSystem");
-		airSupportObject.AddComponent<AudioSource>().clip = Clip("AirSupport");
+		ScriptSound(airSupportObject, "AirSupport");
 		AirSupportSystem airSupport = airSupportObject.AddComponent<AirSupportSystem>();
 		airSupport.airStrikeScoreText = airStrikeScoreText;
 		airSupport.airStrikeReadyTexture = readyTexture;
@@ -494,7 +502,7 @@ public static class Levels {
 		airSupport.airSupportReadySoundObject.AddComponent<TimedDestroy>().timeToLive = 3f;
 
 		GameObject powerBombObject = new GameObject("DetonatePowerBomb");
-		powerBombObject.AddComponent<AudioSource>().clip = Clip("PowerBomb");
+		ScriptSound(powerBombObject, "PowerBomb");
 		DetonatePowerBomb powerBomb = powerBombObject.AddComponent<DetonatePowerBomb>();
 		// The blast is a plain effect: DetonatePowerBomb freezes, marks and scores the barrels.
 		powerBomb.powerBomb = Engine.Prefab("PowerBombBlast");
