@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Space, Asterisk, C, X, Z, Escape, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Space, Asterisk, C, X, Z, Escape, LeftArrow, RightArrow }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
