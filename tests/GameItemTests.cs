@@ -9,7 +9,6 @@ public class GameItemTests
 {
 	const string Shoot = "contact TriggerEnter Barrel(Clone) Shot(Clone)";
 
-	static string Repeat(string commands, int times) { return string.Concat(Enumerable.Repeat(commands + ";", times)); }
 
 	// The output split at each `screen`: [0] is before the first one.
 	static string[] Screens(GameRun run) { return run.Output.Split(new[] { "\nlevel Scene\n" }, StringSplitOptions.None); }
@@ -20,7 +19,7 @@ public class GameItemTests
 	public void PickupsApplyTheirEffectWithTheirSoundAndGo()
 	{
 		// With seed 35, the first 48 shot barrels drop a mid shield, a double shot, a fire-rate boost and a low shield.
-		GameRun run = GameRun.Play("Scene", Repeat("wait 0.5;" + Shoot + ";wait 0.02", 48)
+		GameRun run = GameRun.Play("Scene", GameRun.Repeat("wait 0.5;" + Shoot + ";wait 0.02", 48)
 			+ "screen;wait 1.5;contact CollisionEnter Barrel(Clone) Player;wait 0.1;key Space;wait 0.1;screen;"
 			+ "contact CollisionEnter Player HealthPackage(Clone);wait 0.1;inspect Player;"
 			+ "contact CollisionEnter Player MidShield(Clone);wait 0.1;inspect Player;screen;"
@@ -75,10 +74,10 @@ public class GameItemTests
 	public void ShieldLightShowsItsTypeThenItsHealthBandAndGoesDark()
 	{
 		// With seed 35 the fourth shot barrel drops a mid shield.
-		GameRun run = GameRun.Play("Scene", Repeat("wait 0.5;" + Shoot + ";wait 0.02", 4)
+		GameRun run = GameRun.Play("Scene", GameRun.Repeat("wait 0.5;" + Shoot + ";wait 0.02", 4)
 			+ "inspect PlayerShield;contact CollisionEnter Player MidShield(Clone);wait 0.1;inspect PlayerShield;wait 0.3;inspect PlayerShield;"
-			+ "wait 14;" + Repeat("contact CollisionEnter Barrel(Clone) Player;wait 0.1", 3) + "inspect PlayerShield;"
-			+ Repeat("contact CollisionEnter Barrel(Clone) Player;wait 0.1", 4) + "screen;inspect PlayerShield", seed: 35);
+			+ "wait 14;" + GameRun.Repeat("contact CollisionEnter Barrel(Clone) Player;wait 0.1", 3) + "inspect PlayerShield;"
+			+ GameRun.Repeat("contact CollisionEnter Barrel(Clone) Player;wait 0.1", 4) + "screen;inspect PlayerShield", seed: 35);
 		string[] lights = run.Output.Split('\n').Where(l => l.StartsWith("  light")).ToArray();
 		Assert.Equal(0, run.ExitCode);
 		Assert.Equal(5, lights.Length);
@@ -130,7 +129,7 @@ public class GameItemTests
 	public void AirSupportComesAtFullReadinessAndScoresItsHits()
 	{
 		// 200 shot barrels fill the readiness; C before that does nothing.
-		GameRun run = GameRun.Play("Scene", "key C;wait 0.1;screen;" + Repeat("wait 0.2;" + Shoot, 1012)
+		GameRun run = GameRun.Play("Scene", "key C;wait 0.1;screen;" + GameRun.Repeat("wait 0.2;" + Shoot, 1012)
 			+ "screen;wait 1.5;screen;key C;wait 0.1;screen;inspect AirSupportSystem;contact CollisionEnter Barrel(Clone) Player;wait 0.1;"
 			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 0.1;"
 			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 0.1;inspect Barrel(Clone);wait 1;"
@@ -169,7 +168,7 @@ public class GameItemTests
 	public void SatelliteFiresHomingMissilesRearmedByBoosts()
 	{
 		// With seed 2, the first 48 shot barrels drop a satellite upgrade and two missile-rate boosts.
-		GameRun run = GameRun.Play("Scene", Repeat("wait 0.5;" + Shoot + ";wait 0.02", 48)
+		GameRun run = GameRun.Play("Scene", GameRun.Repeat("wait 0.5;" + Shoot + ";wait 0.02", 48)
 			+ "contact CollisionEnter Player SatelliteUpgrade(Clone);wait 0.04;screen;inspect Satellite(Clone);"
 			+ "wait 0.3;screen;inspect Satellite(Clone);wait 1.7;inspect Barrel(Clone);wait 0.3;inspect HomingMissile(Clone);"
 			+ "screen;contact CollisionEnter Player MissileRateBoost(Clone);wait 0.1;screen;wait 1.8;screen", seed: 2);

@@ -42,6 +42,9 @@ public sealed class GameRun
 		}
 	}
 
+	/// <summary>The commands, separated by ';', the given number of times.</summary>
+	public static string Repeat(string commands, int times) { return string.Concat(Enumerable.Repeat(commands + ";", times)); }
+
 	/// <summary>The output after the first line that contains the mark.</summary>
 	public string After(string mark)
 	{

@@ -10,7 +10,6 @@ public class GameTests
 {
 	const string Shoot = "contact TriggerEnter Barrel(Clone) Shot(Clone);wait 0.02;";
 
-	static string Repeat(string commands, int times) { return string.Concat(Enumerable.Repeat(commands, times)); }
 
 	// The screens printed, in order.
 	static string[] Screens(GameRun run) { return run.Output.Split(new[] { "\nlevel " }, StringSplitOptions.None).Skip(1).ToArray(); }
@@ -103,8 +102,8 @@ public class GameTests
 		// 100 shot barrels bring the hazard rate under 1; hyper hazards come from 300 s.
 		string look = "wait 1;inspect SuperHazard(Clone);inspect HyperHazardWarning(Clone);";
 		GameRun run = GameRun.Play("Scene", "wait 1.9;screen;wait 0.2;screen;inspect Barrel(Clone);wait 2;screen;" + Shoot + "inspect Barrel(Clone);wait 194;"
-			+ Repeat(Shoot, 100) + Repeat(look, 96) + "screen;"
-			+ Repeat("wait 0.5;inspect HyperHazardWarning(Clone);inspect HyperHazardLeft(Clone);inspect HyperHazardRight(Clone);", 200));
+			+ GameRun.Repeat(Shoot, 100) + GameRun.Repeat(look, 96) + "screen;"
+			+ GameRun.Repeat("wait 0.5;inspect HyperHazardWarning(Clone);inspect HyperHazardLeft(Clone);inspect HyperHazardRight(Clone);", 200));
 		Assert.Equal(0, run.ExitCode);
 		string[] s = Screens(run);
 		Assert.Equal(0, Count(s[0], "Barrel(Clone)"));
@@ -128,10 +127,10 @@ public class GameTests
 	{
 		// Seed 4: the first shot barrel drops a low shield where the shot was. A hit after 20 s
 		// without damage gives double score. 100 shot barrels bring the super hazards.
-		string supers = Repeat("wait 1;contact TriggerEnter SuperHazard(Clone) Shot(Clone);", 60);
+		string supers = GameRun.Repeat("wait 1;contact TriggerEnter SuperHazard(Clone) Shot(Clone);", 60);
 		GameRun run = GameRun.Play("Scene", "wait 2.5;inspect Shot(Clone);screen;" + Shoot + "screen;inspect LowShield(Clone);"
-			+ "wait 22;contact CollisionEnter Barrel(Clone) Player;wait 0.1;" + Shoot + "screen;" + Repeat(Shoot, 9) + "screen;" + Shoot + "screen;wait 1.8;screen;"
-			+ "wait 170;" + Repeat(Shoot, 100) + supers + "screen", seed: 4);
+			+ "wait 22;contact CollisionEnter Barrel(Clone) Player;wait 0.1;" + Shoot + "screen;" + GameRun.Repeat(Shoot, 9) + "screen;" + Shoot + "screen;wait 1.8;screen;"
+			+ "wait 170;" + GameRun.Repeat(Shoot, 100) + supers + "screen", seed: 4);
 		Assert.Equal(0, run.ExitCode);
 		string[] s = Screens(run);
 		Assert.Equal(1, Count(s[0], "Barrel(Clone)"));
@@ -159,8 +158,8 @@ public class GameTests
 		string hit = "contact CollisionEnter Barrel(Clone) Player;wait 0.02;";
 		string bounce = "contact CollisionEnter Barrel(Clone) Floor;wait 0.02;";
 		string particle = "contact ParticleCollision Detonation(Clone) Player;wait 0.02;";
-		GameRun run = GameRun.Play("Scene", "wait 2.5;" + Shoot + "contact CollisionEnter Player LowShield(Clone);wait 14;" + Repeat(hit, 3) + "screen;"
-			+ particle + hit + "screen;" + hit + particle + "screen;" + Repeat(bounce, 4) + "screen;" + bounce + "screen;wait 200;" + Repeat(Shoot, 100)
+		GameRun run = GameRun.Play("Scene", "wait 2.5;" + Shoot + "contact CollisionEnter Player LowShield(Clone);wait 14;" + GameRun.Repeat(hit, 3) + "screen;"
+			+ particle + hit + "screen;" + hit + particle + "screen;" + GameRun.Repeat(bounce, 4) + "screen;" + bounce + "screen;wait 200;" + GameRun.Repeat(Shoot, 100)
 			+ "wait 32.5;contact CollisionEnter SuperHazard(Clone) Player;wait 0.02;screen;contact ParticleCollision SuperHazardExplosion(Clone) Player;wait 0.02;screen;"
 			+ "wait 76;contact CollisionEnter HyperHazardLeft(Clone) Player;wait 0.02;screen", seed: 4);
 		Assert.Equal(0, run.ExitCode);
@@ -220,7 +219,7 @@ public class GameTests
 	[Fact]
 	public void DeathStoresTheScoreAndTimeAndOpensGameOver()
 	{
-		GameRun run = GameRun.Play("Scene", "wait 2.5;" + Shoot + "wait 20;" + Repeat("contact CollisionEnter Barrel(Clone) Player;wait 0.02;", 10) + "wait 0.1;screen");
+		GameRun run = GameRun.Play("Scene", "wait 2.5;" + Shoot + "wait 20;" + GameRun.Repeat("contact CollisionEnter Barrel(Clone) Player;wait 0.02;", 10) + "wait 0.1;screen");
 		Assert.Equal(0, run.ExitCode);
 		Assert.Contains("Banner: destroyed\nLoaded level GameOverScene", run.Output);
 		Assert.Equal(1, run.Pref("LastScore"));
