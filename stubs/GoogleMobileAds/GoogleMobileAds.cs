@@ -16,12 +16,7 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize(320, 50);
-
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-
-		public AdSize(int width, int height) { Width = width; Height = height; }
+		public static readonly AdSize Banner = new AdSize();
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs
@@ -29,36 +24,27 @@ namespace GoogleMobileAds.Api
 		public string Message { get; set; }
 	}
 
+	/// <summary>A request carries targeting to an ad network; there is none, so nothing is kept.</summary>
 	public class AdRequest
 	{
 		public const string TestDeviceSimulator = "SIMULATOR";
 
-		public List<string> TestDevices = new List<string>();
-		public List<string> Keywords = new List<string>();
-		public Gender? Gender;
-		public DateTime? Birthday;
-		public bool? ChildDirected;
-		public Dictionary<string, string> Extras = new Dictionary<string, string>();
-
 		public class Builder
 		{
-			private readonly AdRequest request = new AdRequest();
-
-			public Builder AddTestDevice(string deviceId) { request.TestDevices.Add(deviceId); return this; }
-			public Builder AddKeyword(string keyword) { request.Keywords.Add(keyword); return this; }
-			public Builder SetGender(Gender gender) { request.Gender = gender; return this; }
-			public Builder SetBirthday(DateTime birthday) { request.Birthday = birthday; return this; }
-			public Builder TagForChildDirectedTreatment(bool tag) { request.ChildDirected = tag; return this; }
-			public Builder AddExtra(string key, string value) { request.Extras[key] = value; return this; }
-			public AdRequest Build() { return request; }
+			public Builder AddTestDevice(string deviceId) { return this; }
+			public Builder AddKeyword(string keyword) { return this; }
+			public Builder SetGender(Gender gender) { return this; }
+			public Builder SetBirthday(DateTime birthday) { return this; }
+			public Builder TagForChildDirectedTreatment(bool tag) { return this; }
+			public Builder AddExtra(string key, string value) { return this; }
+			public AdRequest Build() { return new AdRequest(); }
 		}
 	}
 
-	public class BannerView
+	/// <summary>What banners and interstitials share: the six events, and a load that succeeds on
+	/// the next frame unless the ad was destroyed meanwhile.</summary>
+	public abstract class Ad
 	{
-		/// <summary>Banners created and not yet destroyed, oldest first.</summary>
-		public static readonly List<BannerView> All = new List<BannerView>();
-
 		public event EventHandler<EventArgs> AdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 		public event EventHandler<EventArgs> AdOpened;
@@ -66,42 +52,44 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> AdClosed;
 		public event EventHandler<EventArgs> AdLeftApplication;
 
-		public string AdUnitId { get; private set; }
-		public AdSize Size { get; private set; }
-		public AdPosition Position { get; private set; }
+		protected bool destroyed;
 
-		/// <summary>"new", "requested", "shown", "hidden" or "destroyed".</summary>
-		public string State { get; private set; }
-
-		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+		protected void LoadLater(Action onLoad)
 		{
-			AdUnitId = adUnitId;
-			Size = adSize;
-			Position = position;
-			State = "new";
-			All.Add(this);
-		}
-
-		public void LoadAd(AdRequest request)
-		{
-			if (State == "destroyed") return;
-			if (State == "new") SetState("requested");
+			if (destroyed) return;
 			Engine.Later(() =>
 			{
-				if (State == "destroyed") return;
-				if (State == "requested") SetState("shown"); // the SDK shows a banner once it loads
+				if (destroyed) return;
+				onLoad();
 				if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
 			});
 		}
 
-		public void Show() { if (State != "destroyed") SetState("shown"); }
+		protected void Opened() { if (AdOpened != null) AdOpened(this, EventArgs.Empty); }
+	}
 
-		public void Hide() { if (State != "destroyed") SetState("hidden"); }
+	public class BannerView : Ad
+	{
+		/// <summary>"new", "requested", "shown", "hidden" or "destroyed".</summary>
+		public string State { get; private set; }
+
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { State = "new"; }
+
+		public void LoadAd(AdRequest request)
+		{
+			if (State == "new") SetState("requested");
+			// The SDK shows a banner once it loads.
+			LoadLater(() => { if (State == "requested") SetState("shown"); });
+		}
+
+		public void Show() { if (!destroyed) SetState("shown"); }
+
+		public void Hide() { if (!destroyed) SetState("hidden"); }
 
 		public void Destroy()
 		{
 			SetState("destroyed");
-			All.Remove(this);
+			destroyed = true;
 		}
 
 		private void SetState(string state)
@@ -112,32 +100,13 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class InterstitialAd
+	public class InterstitialAd : Ad
 	{
-		public event EventHandler<EventArgs> AdLoaded;
-		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
-		public event EventHandler<EventArgs> AdOpened;
-		public event EventHandler<EventArgs> AdClosing;
-		public event EventHandler<EventArgs> AdClosed;
-		public event EventHandler<EventArgs> AdLeftApplication;
-
-		public string AdUnitId { get; private set; }
-
 		private bool loaded;
-		private bool destroyed;
 
-		public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
+		public InterstitialAd(string adUnitId) { }
 
-		public void LoadAd(AdRequest request)
-		{
-			if (destroyed) return;
-			Engine.Later(() =>
-			{
-				if (destroyed) return;
-				loaded = true;
-				if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
-			});
-		}
+		public void LoadAd(AdRequest request) { LoadLater(() => loaded = true); }
 
 		public bool IsLoaded() { return loaded; }
 
@@ -147,7 +116,7 @@ namespace GoogleMobileAds.Api
 			if (!loaded || destroyed) return;
 			loaded = false;
 			Debug.Log("Interstitial: shown");
-			if (AdOpened != null) AdOpened(this, EventArgs.Empty);
+			Opened();
 		}
 
 		public void Destroy()
