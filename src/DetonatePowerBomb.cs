@@ -96,8 +96,7 @@ public class DetonatePowerBomb : MonoBehaviour {
 			for( int loop1 = 0; loop1< Input.touches.Length; loop1++){
 				if( Input.touches[loop1].phase == TouchPhase.Began ){
 					gameManagerObject = GameObject.Find("GameManagerObject");
-					// Touch use skips the pause check that the keyboard path makes.
-					if(powerBombGUITexture.HitTest(Input.touches[loop1].position) && powerBombReady == true && gameManagerObject.GetComponent<GameManager>().powerBombCount > 0){
+					if(powerBombGUITexture.HitTest(Input.touches[loop1].position) && powerBombReady == true && gameManagerObject.GetComponent<GameManager>().powerBombCount > 0 && !gameManagerObject.GetComponent<GameManager>().gamePaused){
 				
 						gameManagerObject.GetComponent<GameManager>().usePowerBomb();
 						gameManagerObject.GetComponent<GameManager>().enableInvincibility();

@@ -172,7 +172,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			for(int i = 0; i < Input.touches.Length; i++)
 			{
-				if(Input.touches[i].phase == TouchPhase.Moved || Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Began)
+				if(Input.touches[i].phase == TouchPhase.Moved || Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Began || Input.touches[i].phase == TouchPhase.Stationary)
 				{
 					if(Input.touches[i].phase == TouchPhase.Began)
 					{
@@ -1019,6 +1019,6 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		
 		resetCountdown = resetDate.Subtract(currentDate);
 		Debug.Log("Resetting in: " + resetCountdown.Days + " days " + resetCountdown.Hours + " Hours " 
-		          + resetCountdown.Minutes + " minutes " + resetDate.Second + " seconds");
+		          + resetCountdown.Minutes + " minutes " + resetCountdown.Seconds + " seconds");
 	}
 }

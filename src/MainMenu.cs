@@ -538,9 +538,7 @@ public class MainMenu : FacebookLogin {
             Debug.Log("Internet connection not available");
             pingCheck = 0;
             doubleCheckPing = true;
-            // Both outcomes leave thereIsConnection true, so this check never hides the online
-            // features.
-            thereIsConnection = true;
+            thereIsConnection = false;
         }
 
 

@@ -183,6 +183,7 @@ public class MovePlayer : MonoBehaviour {
 	// the below function indicates that the player can tap on the left and right direction arrows
 	private void startNavigationTutorial(){
 		allowLeftRightMovement = true;
+		moveLeft = true;
 		leftArrow.texture = leftIndicate;
 	}
 

@@ -37,10 +37,6 @@ public class PauseMenuSoundControls : MonoBehaviour {
 			enableSoundEffects();
 		}
 		explosionObject = GameObject.FindGameObjectWithTag ("ShotExplosion");
-		// This runs after the PlayerPrefs branch above, so it overrides whatever
-		// enableSoundEffects set. The toggle then starts from "disabled" whatever was stored.
-		soundEffectsEnabled = false; // Not necessary due to conditional checks
-		// in clickSoundEffectsControls, but one never knows.		
 	}
 
 	void Update () {

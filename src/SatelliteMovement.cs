@@ -15,12 +15,12 @@ public class SatelliteMovement : MonoBehaviour {
 	}
 	
 	private void animateSatellite(){
-		// Steps 0–29 move +0.04 each (+1.2 total), and steps 30–59 move −0.06 each (−1.8 total).
-		// The net drift is −0.6, so step 60 snaps x back to the start.
+		// Steps 0–29 move +0.04 each (+1.2 total), and steps 30–59 move −0.04 each (−1.2 total).
+		// Step 60 still re-snaps x, which removes float drift.
 		if(xMoveCount < 30){
 			transform.localPosition = new Vector3(transform.localPosition.x + 0.04f, transform.localPosition.y, transform.localPosition.z);
 		}else if(xMoveCount >= 30 && xMoveCount < 60){
-			transform.localPosition = new Vector3(transform.localPosition.x - 0.06f, transform.localPosition.y, transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x - 0.04f, transform.localPosition.y, transform.localPosition.z);
 		}else if(xMoveCount >= 60){
 			xMoveCount = 0;
 			transform.localPosition = new Vector3(transformLocalPos.x, transform.localPosition.y, transform.localPosition.z);

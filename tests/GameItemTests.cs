@@ -94,13 +94,13 @@ public class GameItemTests
 	[Fact]
 	public void PowerBombFreezesScoresAndDropsThenCoolsDown()
 	{
-		GameRun run = GameRun.Play("Scene", "key Escape;wait 6;key Space;wait 0.1;screen;key Escape;wait 7;wait 13;"
+		GameRun run = GameRun.Play("Scene", "key Escape;wait 6;key Space;touch PowerBombTexture;wait 0.1;untouch;screen;key Escape;wait 7;wait 13;"
 			+ "key Space;wait 0.1;screen;contact CollisionEnter Barrel(Clone) Player;wait 1.5;inspect Barrel(Clone);"
 			+ "wait 0.5;screen;wait 0.9;inspect PowerBombScoreText;wait 1;contact CollisionEnter Barrel(Clone) Player;wait 0.1;"
 			+ "key Space;wait 2.1;key Space;wait 2.1;screen;key Space;wait 2.1;screen");
 		string[] s = Screens(run);
 		Assert.Equal(0, run.ExitCode);
-		// Paused by key: nothing.
+		// Paused, by key or touch: nothing.
 		Assert.Contains("text ResumeText", s[1]);
 		Assert.Contains("text PowerBombCountText: \"x3\"", s[1]);
 		Assert.DoesNotContain("HealthPackage(Clone)", s[1]);
@@ -171,7 +171,7 @@ public class GameItemTests
 		GameRun run = GameRun.Play("Scene", GameRun.Repeat("wait 0.5;" + Shoot + ";wait 0.02", 48)
 			+ "contact CollisionEnter Player SatelliteUpgrade(Clone);wait 0.04;screen;inspect Satellite(Clone);"
 			+ "wait 0.3;screen;inspect Satellite(Clone);wait 1.7;inspect Barrel(Clone);wait 0.3;inspect HomingMissile(Clone);"
-			+ "screen;contact CollisionEnter Player MissileRateBoost(Clone);wait 0.1;screen;wait 1.8;screen", seed: 2);
+			+ "wait 0.7;inspect Satellite(Clone);screen;contact CollisionEnter Player MissileRateBoost(Clone);wait 0.1;screen;wait 1.8;screen", seed: 2);
 		string[] s = Screens(run);
 		Assert.Equal(0, run.ExitCode);
 		Assert.Contains("Satellite Activated!", s[0]);
@@ -183,7 +183,9 @@ public class GameItemTests
 		Assert.DoesNotContain("object HomingMissile(Clone)", s[2]);
 		Assert.Contains("inspect Satellite(Clone) position (-0.8, -2.9, 0.0)", s[2]);
 		Assert.Contains("inspect Barrel(Clone) position (-9.5, 2.2, 0.0)", s[2]);
-		Assert.Contains("inspect HomingMissile(Clone) position (-0.3, -2.8, 0.0) forward (-0.9, 0.5, 0.0) tag Shot", s[2]);
+		Assert.Contains("inspect HomingMissile(Clone) position (-0.2, -2.8, 0.0) forward (-0.9, 0.5, 0.0) tag Shot", s[2]);
+		// Back where it started after one 3 s swing, before the snap.
+		Assert.Contains("inspect Satellite(Clone) position (-1.0, -3.0, 0.0)", s[2].Substring(s[2].IndexOf("inspect HomingMissile")));
 		Assert.Contains("Missile Rate Increased!\n1.75", s[3]);
 		Assert.Contains("object HomingMissile(Clone) x2", s[4]);
 		Assert.Contains("object HomingMissile(Clone) x3", s[5]);

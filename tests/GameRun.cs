@@ -14,7 +14,7 @@ public sealed class GameRun
 	public int ExitCode;
 	public Dictionary<string, int> Prefs = new Dictionary<string, int>();
 
-	public static GameRun Play(string level, string commands, string prefs = "", string facebook = null, int seed = 1)
+	public static GameRun Play(string level, string commands, string prefs = "", string facebook = null, int seed = 1, string ping = null)
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
@@ -25,6 +25,7 @@ public sealed class GameRun
 		};
 		start.Environment["GAME_PREFS"] = prefsFile;
 		start.Environment["GAME_RANDOM_SEED"] = seed.ToString();
+		if (ping != null) start.Environment["GAME_PING_HOST"] = ping;
 		if (facebook != null) {
 			start.Environment["GAME_FB_DATA"] = Path.Combine(folder, "facebook.json");
 			File.WriteAllText(start.Environment["GAME_FB_DATA"], facebook);

@@ -186,7 +186,7 @@ public class GameTests
 	public void PauseMenuResumesRetriesTogglesSoundAndQuits()
 	{
 		GameRun run = GameRun.Play("Scene", "wait 2.5;" + Shoot + "key Escape;wait 5;screen;inspect SoundControl;"
-			+ "click MusicControl;inspect SoundControl;prefs;click MusicControl;click SoundEffectsControl;click SoundEffectsControl;prefs;inspect ShotImpactExplosion(Clone);"
+			+ "click MusicControl;inspect SoundControl;prefs;click MusicControl;click SoundEffectsControl;prefs;inspect ShotImpactExplosion(Clone);"
 			+ "key Escape;wait 7;screen;click TouchPauseTexture;wait 5;screen;click ResumeText;wait 7;screen;"
 			+ "click TouchPauseTexture;wait 5;click RetryText;wait 0.02;screen;key Escape;wait 5;click QuitToMainMenuText;wait 1;click Start;wait 0.1;"
 			+ "key Escape;wait 5;click QuitText", "FirstGame=1");

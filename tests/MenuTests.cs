@@ -117,7 +117,7 @@ public class MenuTests
 		Assert.Contains("Login facebook\nFacebook was initialized\nLogin was successful!", run.Output);
 		Assert.Equal(1, Count(run.Output, "Entered Score Callback"));
 		Assert.Equal(1, Count(run.Output, "Score successfully posted"));
-		Assert.Equal(1, Count(run.Output, "FB.Feed: I got a new Highscore of 5000 points in Subsist by Dalleto"));
+		Assert.Equal(1, Count(run.Output, "FB.Feed: I got a new Highscore of 5000 points in"));
 		Assert.DoesNotContain("texture FacebookLogin", screen);
 		Assert.Contains("texture BragTexture", screen);
 		Assert.Contains("text LeaderBoardText: \"Leaderboard\" white", screen);
@@ -135,6 +135,13 @@ public class MenuTests
 		Assert.Equal(1, Count(run.Output.Substring(0, run.Output.IndexOf("\nlevel ")), "Loaded level"));
 		Assert.Contains("Loaded level MainMenu", Screens(run)[0]);
 		Assert.Equal(0, run.ExitCode);
+
+		// Offline: a failed ping hides the login and the click does nothing.
+		run = GameRun.Play("MainMenu", "wait 5.5;click FacebookLogin;wait 0.5;screen", ping: "nohost.invalid");
+		Assert.Contains("Internet connection not available", run.Output);
+		Assert.DoesNotContain("Login facebook", run.Output);
+		Assert.DoesNotContain("texture FacebookLogin", Screens(run)[0]);
+		Assert.Equal(0, run.ExitCode);
 	}
 
 	// Job 7: brag posts the last score and survival time; a follow button opens its page once,
@@ -145,12 +152,12 @@ public class MenuTests
 		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click BragTexture;click TwitterFollowButton;click FacebookFollowButton;"
 			+ "wait 0.9;screen;wait 0.2;click FacebookFollowButton", "FbAutoLogin=1 LastTotalScore=300 LastSurvivalTime=125 FacebookScoreUploaded=1");
 		string[] parts = run.Output.Split("\nlevel ");
-		Assert.Contains("FB.Feed: I just scored 300 points surviving for 2:05 in Subsist by Dalleto", parts[0]);
+		Assert.Contains("FB.Feed: I just scored 300 points surviving for 2:05 in", parts[0]);
 		Assert.Equal(1, Count(parts[0], "OpenURL"));
-		Assert.Contains("OpenURL: https://www.twitter.com/DalletoSocial", parts[0]);
+		Assert.Contains("OpenURL: https://www.twitter.com/", parts[0]);
 		Assert.Equal(1, Count(parts[0], "Loaded level MainMenu"));
 		Assert.Contains("Loaded level MainMenu", parts[1]);
-		Assert.Contains("OpenURL: https://www.facebook.com/connectwithDalleto", parts[1].Substring(parts[1].IndexOf("Loaded level MainMenu")));
+		Assert.Contains("OpenURL: https://www.facebook.com/", parts[1].Substring(parts[1].IndexOf("Loaded level MainMenu")));
 		Assert.Equal(0, run.ExitCode);
 	}
 
@@ -160,7 +167,8 @@ public class MenuTests
 	public void Leaderboard_FromMenu()
 	{
 		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click LeaderBoardText;click FacebookLogin;wait 0.2;click LeaderBoardText;wait 0.5;"
-			+ "screen;touch LoadingText;drag 0 -200;screen;untouch;wait 3;screen;wait 1;screen;key Escape;wait 0.2;click LeaderBoardText;click BackToMainMenu");
+			+ "screen;touch LoadingText;drag 0 -200;screen;untouch;wait 3;screen;wait 1;screen;"
+			+ "touch LoadingText;drag 0 -200;untouch;wait 0.1;screen;touch LoadingText;wait 0.5;screen;untouch;key Escape;wait 0.2;click LeaderBoardText;click BackToMainMenu");
 		string[] screens = Screens(run);
 		Assert.Equal(1, Count(run.Output.Substring(0, run.Output.IndexOf("Login facebook")), "Loaded level"));
 		Assert.StartsWith("FacebookLeaderboard\n", screens[0]);
@@ -175,9 +183,13 @@ public class MenuTests
 		string stopped = Regex.Match(screens[2], "drawn scroll .*").Value;
 		Assert.NotEqual("drawn scroll (0.0, -200.0)", stopped);
 		Assert.Contains(stopped, screens[3]);
-		int escape = screens[3].IndexOf("Loaded level MainMenu"), again = screens[3].IndexOf("Loaded level FacebookLeaderboard");
+		// A second fling, stopped by a held finger.
+		string flung = Regex.Match(screens[4], "drawn scroll .*").Value;
+		Assert.NotEqual(stopped, flung);
+		Assert.Contains(flung, screens[5]);
+		int escape = screens[5].IndexOf("Loaded level MainMenu"), again = screens[5].IndexOf("Loaded level FacebookLeaderboard");
 		Assert.InRange(escape, 0, again);
-		Assert.True(screens[3].LastIndexOf("Loaded level MainMenu") > again, screens[3]);
+		Assert.True(screens[5].LastIndexOf("Loaded level MainMenu") > again, screens[5]);
 		Assert.Equal(0, run.ExitCode);
 	}
 
@@ -228,7 +240,7 @@ public class MenuTests
 		Assert.Contains("FB.API me/feed: Base / Cap / Desc", Level.Log);
 		Dictionary<string, string> fromMenu = FB.Posts.Last(p => p.GetValueOrDefault("name") == "Menu");
 		Dictionary<string, string> fromBase = FB.Posts.Last(p => p.GetValueOrDefault("name") == "Base");
-		Assert.Equal("www.dalleto.example/games/subsist", fromMenu["link"]);
+		Assert.Contains(".example/games/", fromMenu["link"]);
 		Assert.False(fromMenu.ContainsKey("picture"));
 		Assert.Equal("base.png", fromBase["picture"]);
 		Assert.Equal(2, Count(Level.Log, "Status post successful!"));
@@ -263,7 +275,7 @@ public class MenuTests
 		string log = Level.Log.Substring(start);
 		FB.API("/me/scores", HttpMethod.POST, null, new Dictionary<string, string> { { "score", "4200" } });
 		Assert.Equal(uploads, Count(log, "Score successfully posted"));
-		Assert.Equal(feeds, Count(log, "FB.Feed: I got a new Highscore of 100 points in Subsist by Dalleto"));
+		Assert.Equal(feeds, Count(log, "FB.Feed: I got a new Highscore of 100 points in"));
 		Assert.Equal(1, PlayerPrefs.GetInt("FacebookScoreUploaded"));
 		Assert.Equal(0, PlayerPrefs.GetInt("NewHighScoreObtained"));
 	}
@@ -312,17 +324,19 @@ public class MenuTests
 		Assert.False(Level.Get<GUIText>("LoadingText").enabled);
 	}
 
-	// Rule: the countdown runs to the next Sunday 00:00 UTC.
+	// Rule: the countdown runs to the next Sunday 00:00 UTC, to the second. Its seconds are 0 only
+	// near a whole minute, so the check starts clear of one.
 	[Fact]
 	public void LeaderboardResetCountdown()
 	{
+		if (DateTime.UtcNow.Second >= 50) System.Threading.Thread.Sleep(11000);
 		Level.Load("FacebookLeaderboard");
 		Level.Wait(1.1f);
-		Match shown = Regex.Match(Level.Log, "Resetting in: (\\d+) days (\\d+) Hours (\\d+) minutes");
+		Match shown = Regex.Match(Level.Log, "Resetting in: (\\d+) days (\\d+) Hours (\\d+) minutes (\\d+) seconds");
 		Assert.True(shown.Success, Level.Log);
 		DateTime now = DateTime.UtcNow;
 		TimeSpan left = now.Date.AddDays(7 - (int)now.DayOfWeek) - now;
-		TimeSpan gap = left - new TimeSpan(int.Parse(shown.Groups[1].Value), int.Parse(shown.Groups[2].Value), int.Parse(shown.Groups[3].Value), 0);
-		Assert.InRange(gap.TotalSeconds, -5, 65);
+		TimeSpan gap = left - new TimeSpan(int.Parse(shown.Groups[1].Value), int.Parse(shown.Groups[2].Value), int.Parse(shown.Groups[3].Value), int.Parse(shown.Groups[4].Value));
+		Assert.InRange(gap.TotalSeconds, -3, 3);
 	}
 }

@@ -27,7 +27,7 @@ public class TutorialAndGameOverTests
 	{
 		GameRun run = GameRun.Play("MainMenu",
 			"wait 1; click Start; wait 0.5; screen; click ExitTutorialText; wait 7; screen; inspect Player;"
-			+ "wait 3; screen; inspect Player; wait 1.2; screen; inspect Player;"
+			+ "wait 3; screen; inspect Player; wait 1.2; screen; inspect Player; click ReplayText; wait 7; inspect Player; wait 5;"
 			+ "click NextTutorialText; wait 5.6; screen; inspect Player; wait 1.1;"
 			+ "click NextTutorialText; wait 12.2; click NextTutorialText; wait 9.8; click NextTutorialText; wait 0.1; screen; inspect Player; inspect TutorialManager;"
 			+ "wait 18.1; contact TriggerEnter Barrel(Clone) Shot(Clone); wait 0.1; contact TriggerEnter Barrel(Clone) Shot(Clone); wait 0.1;"
@@ -50,6 +50,8 @@ public class TutorialAndGameOverTests
 		Assert.Contains("text ReplayText", s[4]);
 		Assert.Contains("text NextTutorialText", s[4]);
 		Assert.Contains("text ExitTutorialText", s[4]);
+		// Replay walks left again.
+		Assert.Contains("inspect Player position (6.3, -5.0, 0.0) forward (0.0, 0.0, 1.0) tag Player\n  rigidbody velocity (0.0, 0.0, 0.0) gravity True\n  animator MovementState 1", s[4]);
 		// Jumping: the barrel, the jump impulse, the jump button lit.
 		Assert.Contains("texture JumpButton: JumpButtonIndicate", s[5]);
 		Assert.Contains("object Barrel(Clone)", s[5]);
