@@ -46,6 +46,9 @@ public sealed class GameRun
 	/// <summary>The commands, separated by ';', the given number of times.</summary>
 	public static string Repeat(string commands, int times) { return string.Concat(Enumerable.Repeat(commands + ";", times)); }
 
+	/// <summary>The screens printed by `screen`, in order, each with the log lines that follow it.</summary>
+	public string[] Screens() { return Output.Split("\nlevel ").Skip(1).ToArray(); }
+
 	/// <summary>The output after the first line that contains the mark.</summary>
 	public string After(string mark)
 	{

@@ -10,10 +10,6 @@ public class GameTests
 {
 	const string Shoot = "contact TriggerEnter Barrel(Clone) Shot(Clone);wait 0.02;";
 
-
-	// The screens printed, in order.
-	static string[] Screens(GameRun run) { return run.Output.Split(new[] { "\nlevel " }, StringSplitOptions.None).Skip(1).ToArray(); }
-
 	static int Count(string screen, string name)
 	{
 		Match m = Regex.Match(screen, "object " + Regex.Escape(name) + "( x(\\d+))?(\\n|$)");
@@ -32,7 +28,7 @@ public class GameTests
 		// Seed 4: the first shot barrel drops a low shield.
 		GameRun run = GameRun.Play("Scene", "wait 2.5;screen;" + Shoot + "contact CollisionEnter Player LowShield(Clone);wait 4.1;screen;wait 60;screen", seed: 4);
 		Assert.Equal(0, run.ExitCode);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("text ScoreText: \"Score: 0\"", s[0]);
 		Assert.Contains("text HealthText: \"100\"", s[0]);
 		Assert.DoesNotContain("ShieldText", s[0]);
@@ -82,7 +78,7 @@ public class GameTests
 			+ "wait 60;contact CollisionEnter Player DoubleShotUpgrade(Clone);key LeftArrow;wait 0.5;screen;wait 0.5;screen;inspect DoubleShot(Clone);"
 			+ "wait 120;contact CollisionEnter Player TripleShotUpgrade(Clone);key RightArrow;wait 0.5;screen;wait 0.5;screen;inspect TripleShot(Clone)");
 		Assert.Equal(0, run.ExitCode);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("inspect Shot(Clone) position (0.8, -4.5, 0.0)", run.Output);
 		Assert.Contains("rigidbody velocity (15.0, 0.0, 0.0) gravity False", run.Output);
 		Assert.Equal(Count(s[0], "Shot(Clone)") + 1, Count(s[1], "Shot(Clone)"));
@@ -105,7 +101,7 @@ public class GameTests
 			+ GameRun.Repeat(Shoot, 100) + GameRun.Repeat(look, 96) + "screen;"
 			+ GameRun.Repeat("wait 0.5;inspect HyperHazardWarning(Clone);inspect HyperHazardLeft(Clone);inspect HyperHazardRight(Clone);", 200));
 		Assert.Equal(0, run.ExitCode);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Equal(0, Count(s[0], "Barrel(Clone)"));
 		Assert.Equal(1, Count(s[1], "Barrel(Clone)"));
 		Assert.Equal(2, Count(s[2], "Barrel(Clone)"));
@@ -132,7 +128,7 @@ public class GameTests
 			+ "wait 22;contact CollisionEnter Barrel(Clone) Player;wait 0.1;" + Shoot + "screen;" + GameRun.Repeat(Shoot, 9) + "screen;" + Shoot + "screen;wait 1.8;screen;"
 			+ "wait 170;" + GameRun.Repeat(Shoot, 100) + supers + "screen", seed: 4);
 		Assert.Equal(0, run.ExitCode);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Equal(1, Count(s[0], "Barrel(Clone)"));
 		Assert.Contains("text ScoreText: \"Score: 1\"", s[1]);
 		Assert.Contains("text AirStrikeReadinessText: \"0.5%\"", s[1]);
@@ -163,7 +159,7 @@ public class GameTests
 			+ "wait 32.5;contact CollisionEnter SuperHazard(Clone) Player;wait 0.02;screen;contact ParticleCollision SuperHazardExplosion(Clone) Player;wait 0.02;screen;"
 			+ "wait 76;contact CollisionEnter HyperHazardLeft(Clone) Player;wait 0.02;screen", seed: 4);
 		Assert.Equal(0, run.ExitCode);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Contains("text ShieldText: \"10\"", s[0]);
 		Assert.Contains("text HealthText: \"100\"", s[0]);
 		Assert.Equal(3, Count(s[0], "Detonation(Clone)"));
@@ -191,7 +187,7 @@ public class GameTests
 			+ "click TouchPauseTexture;wait 5;click RetryText;wait 0.02;screen;key Escape;wait 5;click QuitToMainMenuText;wait 1;click Start;wait 0.1;"
 			+ "key Escape;wait 5;click QuitText", "FirstGame=1");
 		Assert.Equal(0, run.ExitCode);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		foreach (int paused in new[] { 0, 2 }) {
 			Assert.Contains("text ResumeText: \"Resume\"", s[paused]);
 			Assert.Contains("text RetryText: \"Retry\"", s[paused]);

@@ -15,15 +15,12 @@ public class MenuTests
 
 	static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
 
-	// The screens printed by `screen`, in order, each with the log lines that follow it.
-	static string[] Screens(GameRun run) { return run.Output.Split("\nlevel ").Skip(1).ToArray(); }
-
 	// Job 1: the logo fades in over the black cover, fades out from 4.5 s, then the main menu at 6.5 s.
 	[Fact]
 	public void Splash_FadesInAndOutThenLoadsMainMenu()
 	{
 		GameRun run = GameRun.Play("Splash", "wait 1;screen;wait 5.3;screen;wait 0.3");
-		string[] screens = Screens(run);
+		string[] screens = run.Screens();
 		Assert.Contains("texture BlackTexture: BlackTexture RGBA(0, 0, 0, 0.81)", screens[0]);
 		Assert.Contains("texture LogoTexture: LogoTexture grey 0.19", screens[0]);
 		Assert.Contains("texture BlackTexture: BlackTexture RGBA(0, 0, 0, 0.35)", screens[1]);
@@ -43,7 +40,7 @@ public class MenuTests
 	public void AutoLogin_ReachesMainMenu(string prefs, string facebook, string firstScreen, string login)
 	{
 		GameRun run = GameRun.Play("FBAutoLogin", "wait 0.02;screen;wait 0.1", prefs, facebook);
-		Assert.StartsWith(firstScreen, Screens(run)[0]);
+		Assert.StartsWith(firstScreen, run.Screens()[0]);
 		string beforeMenu = run.Output.Substring(0, run.Output.IndexOf("Loaded level MainMenu"));
 		if (login == null) Assert.DoesNotContain("Facebook was initialized", beforeMenu);
 		else Assert.Contains("Facebook was initialized\n" + login, beforeMenu);
@@ -58,7 +55,7 @@ public class MenuTests
 		GameRun run = GameRun.Play("MainMenu", "wait 0.5;screen;wait 7.5;screen;click GameMusicControl;click SoundEffectsControl;"
 			+ "inspect MainMenuSoundControl;click FacebookFollowButton;click FacebookFollowButton;wait 1.1;screen;"
 			+ "click GameMusicControl;inspect MainMenuSoundControl;click LaunchTutorial;wait 0.1;screen", "HighScore=77");
-		string[] screens = Screens(run);
+		string[] screens = run.Screens();
 		Assert.StartsWith("Loaded level MainMenu\nBanner: requested\n", run.Output);
 		Assert.Contains("text HighScore_Barrel: \"HighScore: 77\"", screens[0]);
 		Assert.Contains("texture BlackTexture: BlackTexture RGBA(0, 0, 0, 0.91)", screens[0]);
@@ -87,7 +84,7 @@ public class MenuTests
 	public void Start_RoutesByFirstGame(int firstGame, string level, int startGame)
 	{
 		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click Start;screen", "FirstGame=" + firstGame);
-		string screen = Screens(run)[0];
+		string screen = run.Screens()[0];
 		Assert.StartsWith(level + "\n", screen);
 		Assert.Equal(level == "Tutorial_new", screen.Contains("object MainMenuSoundControl"));
 		Assert.Equal(startGame, run.Pref("StartGame"));
@@ -113,7 +110,7 @@ public class MenuTests
 	{
 		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click FacebookLogin;wait 0.5;screen;prefs;click Exit_and_LogOff;wait 1",
 			"LastTotalScore=5000 HighScore=5000 NewHighScoreObtained=1");
-		string screen = Screens(run)[0];
+		string screen = run.Screens()[0];
 		Assert.Contains("Login facebook\nFacebook was initialized\nLogin was successful!", run.Output);
 		Assert.Equal(1, Count(run.Output, "Entered Score Callback"));
 		Assert.Equal(1, Count(run.Output, "Score successfully posted"));
@@ -133,14 +130,14 @@ public class MenuTests
 		Assert.DoesNotContain("Quit", run.Output);
 		Assert.Equal(0, run.Pref("FbAutoLogin"));
 		Assert.Equal(1, Count(run.Output.Substring(0, run.Output.IndexOf("\nlevel ")), "Loaded level"));
-		Assert.Contains("Loaded level MainMenu", Screens(run)[0]);
+		Assert.Contains("Loaded level MainMenu", run.Screens()[0]);
 		Assert.Equal(0, run.ExitCode);
 
 		// Offline: a failed ping hides the login and the click does nothing.
 		run = GameRun.Play("MainMenu", "wait 5.5;click FacebookLogin;wait 0.5;screen", ping: "nohost.invalid");
 		Assert.Contains("Internet connection not available", run.Output);
 		Assert.DoesNotContain("Login facebook", run.Output);
-		Assert.DoesNotContain("texture FacebookLogin", Screens(run)[0]);
+		Assert.DoesNotContain("texture FacebookLogin", run.Screens()[0]);
 		Assert.Equal(0, run.ExitCode);
 	}
 
@@ -169,7 +166,7 @@ public class MenuTests
 		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click LeaderBoardText;click FacebookLogin;wait 0.2;click LeaderBoardText;wait 0.5;"
 			+ "screen;touch LoadingText;drag 0 -200;screen;untouch;wait 3;screen;wait 1;screen;"
 			+ "touch LoadingText;drag 0 -200;untouch;wait 0.1;screen;touch LoadingText;wait 0.5;screen;untouch;key Escape;wait 0.2;click LeaderBoardText;click BackToMainMenu");
-		string[] screens = Screens(run);
+		string[] screens = run.Screens();
 		Assert.Equal(1, Count(run.Output.Substring(0, run.Output.IndexOf("Login facebook")), "Loaded level"));
 		Assert.StartsWith("FacebookLeaderboard\n", screens[0]);
 		Assert.Contains("drawn Leaderboard {blue}", screens[0]);
