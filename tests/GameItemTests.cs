@@ -9,10 +9,6 @@ public class GameItemTests
 {
 	const string Shoot = "contact TriggerEnter Barrel(Clone) Shot(Clone)";
 
-
-	// The output split at each `screen`: [0] is before the first one.
-	static string[] Screens(GameRun run) { return run.Output.Split(new[] { "\nlevel Scene\n" }, StringSplitOptions.None); }
-
 	static int Count(string name) { return Engine.Live().Count(o => o.name == name); }
 
 	[Fact]
@@ -26,25 +22,25 @@ public class GameItemTests
 			+ "contact CollisionEnter Player LowShield(Clone);wait 0.1;"
 			+ "contact CollisionEnter Player DoubleShotUpgrade(Clone);wait 0.1;"
 			+ "contact CollisionEnter Player FireRateBoost(Clone);wait 0.1;inspect Player;wait 1;screen", seed: 35);
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Equal(0, run.ExitCode);
 		foreach (string item in new[] { "MidShield", "LowShield", "DoubleShotUpgrade", "FireRateBoost" })
-			Assert.Contains("object " + item + "(Clone)", s[1]);
-		Assert.Contains("text HealthText: \"90\"", s[2]);
-		Assert.Contains("object HealthPackage(Clone)", s[2]);
-		Assert.Contains("audio HealthPickup playing", s[2]);
-		Assert.Contains("MidShield Activated", s[2]);
-		Assert.Contains("audio ShieldPickUp playing", s[2]);
-		Assert.Contains("text HealthText: \"100\"", s[3]);
-		Assert.Contains("text ShieldText: \"65\"", s[3]);
-		Assert.Contains("LowShield Activated", s[3]);
-		Assert.Contains("DoubleShot Activated", s[3]);
-		Assert.Contains("FireRate Increased!", s[3]);
-		Assert.Contains("audio RateIncreasePickup playing", s[3]);
-		Assert.Contains("text ShieldText: \"85\"", s[4]);
-		Assert.Contains("object DoubleShot(Clone)", s[4]);
+			Assert.Contains("object " + item + "(Clone)", s[0]);
+		Assert.Contains("text HealthText: \"90\"", s[1]);
+		Assert.Contains("object HealthPackage(Clone)", s[1]);
+		Assert.Contains("audio HealthPickup playing", s[1]);
+		Assert.Contains("MidShield Activated", s[1]);
+		Assert.Contains("audio ShieldPickUp playing", s[1]);
+		Assert.Contains("text HealthText: \"100\"", s[2]);
+		Assert.Contains("text ShieldText: \"65\"", s[2]);
+		Assert.Contains("LowShield Activated", s[2]);
+		Assert.Contains("DoubleShot Activated", s[2]);
+		Assert.Contains("FireRate Increased!", s[2]);
+		Assert.Contains("audio RateIncreasePickup playing", s[2]);
+		Assert.Contains("text ShieldText: \"85\"", s[3]);
+		Assert.Contains("object DoubleShot(Clone)", s[3]);
 		foreach (string item in new[] { "HealthPackage", "MidShield", "LowShield", "DoubleShotUpgrade", "FireRateBoost" })
-			Assert.DoesNotContain(item + "(Clone)", s[4]);
+			Assert.DoesNotContain(item + "(Clone)", s[3]);
 	}
 
 	[Fact]
@@ -53,19 +49,19 @@ public class GameItemTests
 		GameRun run = GameRun.Play("Scene", "wait 60.9;screen;wait 0.2;screen;"
 			+ "contact CollisionEnter Player DoubleShotUpgrade(Clone);contact CollisionEnter Player PowerBombItem(Clone);"
 			+ "wait 120;screen;wait 60;screen");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Equal(0, run.ExitCode);
-		Assert.DoesNotContain("Upgrade(Clone)", s[1]);
-		Assert.DoesNotContain("PowerBombItem(Clone)", s[1]);
-		Assert.Contains("object PowerBombItem(Clone)\n", s[2]);
-		Assert.Contains("object DoubleShotUpgrade(Clone)\n", s[2]);
-		Assert.Contains("text PowerBombCountText: \"x4\"", s[3]);
-		Assert.Contains("object PowerBombItem(Clone) x2", s[3]);
+		Assert.DoesNotContain("Upgrade(Clone)", s[0]);
+		Assert.DoesNotContain("PowerBombItem(Clone)", s[0]);
+		Assert.Contains("object PowerBombItem(Clone)\n", s[1]);
+		Assert.Contains("object DoubleShotUpgrade(Clone)\n", s[1]);
+		Assert.Contains("text PowerBombCountText: \"x4\"", s[2]);
+		Assert.Contains("object PowerBombItem(Clone) x2", s[2]);
+		Assert.Contains("object TripleShotUpgrade(Clone)\n", s[2]);
+		Assert.DoesNotContain("DoubleShotUpgrade(Clone)", s[2]);
+		Assert.Contains("object PowerBombItem(Clone) x3", s[3]);
 		Assert.Contains("object TripleShotUpgrade(Clone)\n", s[3]);
-		Assert.DoesNotContain("DoubleShotUpgrade(Clone)", s[3]);
-		Assert.Contains("object PowerBombItem(Clone) x3", s[4]);
-		Assert.Contains("object TripleShotUpgrade(Clone)\n", s[4]);
-		Assert.Contains("object SatelliteUpgrade(Clone)\n", s[4]);
+		Assert.Contains("object SatelliteUpgrade(Clone)\n", s[3]);
 		Assert.Single(run.Output.Split('\n'), l => l == "Spawn a doubleShot");
 		Assert.Single(run.Output.Split('\n'), l => l == "Spawn a satellite");
 	}
@@ -98,31 +94,31 @@ public class GameItemTests
 			+ "key Space;wait 0.1;screen;contact CollisionEnter Barrel(Clone) Player;wait 1.5;inspect Barrel(Clone);"
 			+ "wait 0.5;screen;wait 0.9;inspect PowerBombScoreText;wait 1;contact CollisionEnter Barrel(Clone) Player;wait 0.1;"
 			+ "key Space;wait 2.1;key Space;wait 2.1;screen;key Space;wait 2.1;screen");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Equal(0, run.ExitCode);
 		// Paused, by key or touch: nothing.
-		Assert.Contains("text ResumeText", s[1]);
-		Assert.Contains("text PowerBombCountText: \"x3\"", s[1]);
-		Assert.DoesNotContain("HealthPackage(Clone)", s[1]);
-		Assert.Contains("text PowerBombCountText: \"x2\"", s[2]);
-		Assert.Contains("object HealthPackage(Clone)\n", s[2]);
-		Assert.Contains("object PowerBombBlast(Clone)", s[2]);
-		Assert.Contains("rigidbody velocity (0.0, 0.0, 0.0) gravity False\n  collider off", s[2]);
+		Assert.Contains("text ResumeText", s[0]);
+		Assert.Contains("text PowerBombCountText: \"x3\"", s[0]);
+		Assert.DoesNotContain("HealthPackage(Clone)", s[0]);
+		Assert.Contains("text PowerBombCountText: \"x2\"", s[1]);
+		Assert.Contains("object HealthPackage(Clone)\n", s[1]);
+		Assert.Contains("object PowerBombBlast(Clone)", s[1]);
+		Assert.Contains("rigidbody velocity (0.0, 0.0, 0.0) gravity False\n  collider off", s[1]);
 		// Eight frozen barrels (the ninth hit the invincible player): 8^2.5 = 181, a low shield.
-		Assert.Contains("text HealthText: \"100\"", s[3]);
-		Assert.Contains("text ScoreText: \"Score: 181\"", s[3]);
-		Assert.Contains("text PowerBombScoreText: \"+181\" yellow", s[3]);
-		Assert.Contains("object Explosion(Clone) x8", s[3]);
-		Assert.Contains("object LowShield(Clone)", s[3]);
-		Assert.DoesNotContain("object Barrel(Clone)", s[3]);
-		Assert.Contains("inspect PowerBombScoreText position (0.8, 0.6, 1.0)", s[3]);
+		Assert.Contains("text HealthText: \"100\"", s[2]);
+		Assert.Contains("text ScoreText: \"Score: 181\"", s[2]);
+		Assert.Contains("text PowerBombScoreText: \"+181\" yellow", s[2]);
+		Assert.Contains("object Explosion(Clone) x8", s[2]);
+		Assert.Contains("object LowShield(Clone)", s[2]);
+		Assert.DoesNotContain("object Barrel(Clone)", s[2]);
+		Assert.Contains("inspect PowerBombScoreText position (0.8, 0.6, 1.0)", s[2]);
 		// The invincibility has ended; two more bombs, then none left.
-		Assert.Contains("text HealthText: \"90\"", s[4]);
+		Assert.Contains("text HealthText: \"90\"", s[3]);
+		Assert.Contains("text PowerBombCountText: \"x0\"", s[3]);
+		Assert.Contains("object HealthPackage(Clone) x3", s[3]);
 		Assert.Contains("text PowerBombCountText: \"x0\"", s[4]);
 		Assert.Contains("object HealthPackage(Clone) x3", s[4]);
-		Assert.Contains("text PowerBombCountText: \"x0\"", s[5]);
-		Assert.Contains("object HealthPackage(Clone) x3", s[5]);
-		Assert.DoesNotContain("PowerBombBlast(Clone)", s[5]);
+		Assert.DoesNotContain("PowerBombBlast(Clone)", s[4]);
 	}
 
 	[Fact]
@@ -134,34 +130,34 @@ public class GameItemTests
 			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 0.1;"
 			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 0.1;inspect Barrel(Clone);wait 1;"
 			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 1.2;screen;wait 6.7;screen;wait 1;screen");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Equal(0, run.ExitCode);
-		Assert.Contains("text AirStrikeReadinessText: \"0%\"", s[1]);
-		Assert.DoesNotContain("AirSupportMissile(Clone)", s[1]);
-		Assert.Contains("texture AirStrikeReadyTexture", s[2]);
-		Assert.DoesNotContain("AirStrikeNotReadyTexture", s[2]);
-		Assert.DoesNotContain("AirStrikeReadinessText", s[2]);
+		Assert.Contains("text AirStrikeReadinessText: \"0%\"", s[0]);
+		Assert.DoesNotContain("AirSupportMissile(Clone)", s[0]);
+		Assert.Contains("texture AirStrikeReadyTexture", s[1]);
+		Assert.DoesNotContain("AirStrikeNotReadyTexture", s[1]);
+		Assert.DoesNotContain("AirStrikeReadinessText", s[1]);
+		Assert.Contains("object AirSupportReadySound(Clone)\n", s[1]);
 		Assert.Contains("object AirSupportReadySound(Clone)\n", s[2]);
-		Assert.Contains("object AirSupportReadySound(Clone)\n", s[3]);
-		Assert.Contains("object AirSupportMissile(Clone)\n", s[4]);
-		Assert.DoesNotContain("PowerBombTexture", s[4]);
-		Assert.DoesNotContain("PowerBombCountText", s[4]);
-		Assert.Contains("inspect AirSupportSystem position (-8.2, 5.0, 0.0)", s[4]);
-		Assert.Contains("audio AirSupport playing", s[4]);
-		Assert.Contains("rigidbody velocity (0.0, 0.0, 0.0) gravity False\n  collider off", s[4]);
+		Assert.Contains("object AirSupportMissile(Clone)\n", s[3]);
+		Assert.DoesNotContain("PowerBombTexture", s[3]);
+		Assert.DoesNotContain("PowerBombCountText", s[3]);
+		Assert.Contains("inspect AirSupportSystem position (-8.2, 5.0, 0.0)", s[3]);
+		Assert.Contains("audio AirSupport playing", s[3]);
+		Assert.Contains("rigidbody velocity (0.0, 0.0, 0.0) gravity False\n  collider off", s[3]);
 		// Invincible; two barrels hit, the first one twice, both burst.
-		Assert.Contains("text HealthText: \"100\"", s[5]);
-		Assert.Contains("object AirSupportMissile(Clone) x2", s[5]);
-		Assert.Contains("object AirStrikeHitExplosion(Clone) x2", s[5]);
-		string before = s[5].Split('\n').First(l => l.StartsWith("text ScoreText"));
+		Assert.Contains("text HealthText: \"100\"", s[4]);
+		Assert.Contains("object AirSupportMissile(Clone) x2", s[4]);
+		Assert.Contains("object AirStrikeHitExplosion(Clone) x2", s[4]);
+		string before = s[4].Split('\n').First(l => l.StartsWith("text ScoreText"));
 		int score = int.Parse(before.Split('"')[1].Substring("Score: ".Length));
 		// 2^2.5 = 5, no multiplier running.
-		Assert.Contains("text ScoreText: \"Score: " + (score + 5) + "\" white", s[6]);
-		Assert.Contains("text AirStrikeScoreText: \"+5\" green", s[6]);
-		Assert.Contains("text AirStrikeReadinessText: \"0%\"", s[6]);
-		Assert.Contains("texture PowerBombTexture", s[6]);
-		Assert.Contains("text PowerBombCountText", s[6]);
-		Assert.DoesNotContain("AirStrikeScoreText", s[7]);
+		Assert.Contains("text ScoreText: \"Score: " + (score + 5) + "\" white", s[5]);
+		Assert.Contains("text AirStrikeScoreText: \"+5\" green", s[5]);
+		Assert.Contains("text AirStrikeReadinessText: \"0%\"", s[5]);
+		Assert.Contains("texture PowerBombTexture", s[5]);
+		Assert.Contains("text PowerBombCountText", s[5]);
+		Assert.DoesNotContain("AirStrikeScoreText", s[6]);
 	}
 
 	[Fact]
@@ -172,7 +168,7 @@ public class GameItemTests
 			+ "contact CollisionEnter Player SatelliteUpgrade(Clone);wait 0.04;screen;inspect Satellite(Clone);"
 			+ "wait 0.3;screen;inspect Satellite(Clone);wait 1.7;inspect Barrel(Clone);wait 0.3;inspect HomingMissile(Clone);"
 			+ "wait 0.7;inspect Satellite(Clone);screen;contact CollisionEnter Player MissileRateBoost(Clone);wait 0.1;screen;wait 1.8;screen", seed: 2);
-		string[] s = Screens(run);
+		string[] s = run.Output.Split("\nlevel ");
 		Assert.Equal(0, run.ExitCode);
 		Assert.Contains("Satellite Activated!", s[0]);
 		Assert.Contains("object Satellite(Clone)", s[1]);
@@ -196,21 +192,21 @@ public class GameItemTests
 	{
 		GameRun run = GameRun.Play("Scene", "wait 22;screen;contact CollisionEnter Barrel(Clone) Player;wait 0.1;" + Shoot
 			+ ";wait 1;screen;wait 30.5;screen;wait 40;screen;" + Shoot + ";wait 1;screen");
-		string[] s = Screens(run);
+		string[] s = run.Screens();
 		Assert.Equal(0, run.ExitCode);
-		Assert.Contains("text NoDamageTimeText: \"20\" yellow", s[1]);
-		Assert.Contains("DoubleScore Activated", s[1]);
-		Assert.Contains("text ScoreText: \"Score: 2\" RGBA(1, 0.96, 0.65, 1)", s[2]);
-		Assert.Contains("text ScoreMultiplyCountDownTimerText: \"28\"", s[2]);
-		Assert.Contains("text DoubleScoreText(Clone): \"Double Score!\"", s[2]);
-		Assert.DoesNotContain("NoDamageTimeText", s[2]);
-		Assert.Contains("text ScoreText: \"Score: 2\" white", s[3]);
-		Assert.Contains("text NoDamageTimeText: \"38\" white", s[3]);
-		Assert.DoesNotContain("ScoreMultiplyCountDownTimerText", s[3]);
-		Assert.Contains("text ScoreText: \"Score: 2\" RGBA(0.12, 1, 0.12, 1)", s[4]);
-		Assert.Contains("text TripleScoreText(Clone): \"Triple Score!\"", s[4]);
-		Assert.Contains("text ScoreMultiplyCountDownTimerText: \"27\"", s[4]);
-		Assert.Contains("text ScoreText: \"Score: 5\"", s[5]);
+		Assert.Contains("text NoDamageTimeText: \"20\" yellow", s[0]);
+		Assert.Contains("DoubleScore Activated", s[0]);
+		Assert.Contains("text ScoreText: \"Score: 2\" RGBA(1, 0.96, 0.65, 1)", s[1]);
+		Assert.Contains("text ScoreMultiplyCountDownTimerText: \"28\"", s[1]);
+		Assert.Contains("text DoubleScoreText(Clone): \"Double Score!\"", s[1]);
+		Assert.DoesNotContain("NoDamageTimeText", s[1]);
+		Assert.Contains("text ScoreText: \"Score: 2\" white", s[2]);
+		Assert.Contains("text NoDamageTimeText: \"38\" white", s[2]);
+		Assert.DoesNotContain("ScoreMultiplyCountDownTimerText", s[2]);
+		Assert.Contains("text ScoreText: \"Score: 2\" RGBA(0.12, 1, 0.12, 1)", s[3]);
+		Assert.Contains("text TripleScoreText(Clone): \"Triple Score!\"", s[3]);
+		Assert.Contains("text ScoreMultiplyCountDownTimerText: \"27\"", s[3]);
+		Assert.Contains("text ScoreText: \"Score: 5\"", s[4]);
 	}
 
 	// Rules, in-process.
@@ -401,7 +397,7 @@ public class PublicCallTests
 	{
 		GameRun run = GameRun.Play("MainMenu", "wait 0.1;screen;inspect ShockWave(Clone);wait 1.2;screen;inspect ShockWave(Clone);wait 1.2;screen;inspect ShockWave(Clone)");
 		Assert.Equal(0, run.ExitCode);
-		string[] screens = run.Output.Split(new[] { "\nlevel MainMenu\n" }, StringSplitOptions.None).Skip(1).ToArray();
+		string[] screens = run.Screens();
 		Assert.Equal(3, screens.Length);
 		Assert.All(screens, s => Assert.Contains("object ShockWave(Clone)\n", s));
 		string[] places = run.Output.Split('\n').Where(l => l.StartsWith("inspect ShockWave(Clone)")).Distinct().ToArray();

@@ -5,13 +5,6 @@ using Xunit;
 
 public class TutorialAndGameOverTests
 {
-	// The printed output cut at each `screen`: [1] is the first screen with what follows it.
-	static string[] Screens(GameRun run)
-	{
-		Assert.Equal(0, run.ExitCode);
-		return run.Output.Split(new[] { "\nlevel " }, StringSplitOptions.None);
-	}
-
 	// A left click over the centre of the object's GUI element, released on the next frame.
 	static void Click(string name)
 	{
@@ -33,45 +26,46 @@ public class TutorialAndGameOverTests
 			+ "wait 18.1; contact TriggerEnter Barrel(Clone) Shot(Clone); wait 0.1; contact TriggerEnter Barrel(Clone) Shot(Clone); wait 0.1;"
 			+ "contact TriggerEnter Barrel(Clone) Shot(Clone); wait 0.1; screen; inspect TutorialManager;"
 			+ "wait 2; click ExitTutorialText; wait 0.1; screen", "FirstGame=0 StartGame=0");
-		string[] s = Screens(run);
-		Assert.Equal(9, s.Length);
-		Assert.Contains("text TutorialTopic: \"Navigation\"", s[1]);
-		Assert.Contains("text AirSupportReadinessText: \"98.5%\"", s[1]);
-		Assert.DoesNotContain("ReplayText", s[1]);
+		Assert.Equal(0, run.ExitCode);
+		string[] s = run.Screens();
+		Assert.Equal(8, s.Length);
+		Assert.Contains("text TutorialTopic: \"Navigation\"", s[0]);
+		Assert.Contains("text AirSupportReadinessText: \"98.5%\"", s[0]);
+		Assert.DoesNotContain("ReplayText", s[0]);
 		// The exit tap during the lesson did nothing; the robot walks left, then right, then stops.
-		Assert.StartsWith("Tutorial_new", s[2]);
-		Assert.Contains("texture LeftArrow: LeftIndicate", s[2]);
-		Assert.Contains("animator MovementState 1", s[2]);
-		Assert.Contains("texture RightArrow: RightIndicate", s[3]);
-		Assert.Contains("animator MovementState 2", s[3]);
-		Assert.DoesNotContain("ReplayText", s[3]);
-		Assert.Contains("animator MovementState 4", s[4]);
-		Assert.Contains("texture RightArrow: RightNormal", s[4]);
-		Assert.Contains("text ReplayText", s[4]);
-		Assert.Contains("text NextTutorialText", s[4]);
-		Assert.Contains("text ExitTutorialText", s[4]);
+		Assert.StartsWith("Tutorial_new", s[1]);
+		Assert.Contains("texture LeftArrow: LeftIndicate", s[1]);
+		Assert.Contains("animator MovementState 1", s[1]);
+		Assert.Contains("texture RightArrow: RightIndicate", s[2]);
+		Assert.Contains("animator MovementState 2", s[2]);
+		Assert.DoesNotContain("ReplayText", s[2]);
+		Assert.Contains("animator MovementState 4", s[3]);
+		Assert.Contains("texture RightArrow: RightNormal", s[3]);
+		Assert.Contains("text ReplayText", s[3]);
+		Assert.Contains("text NextTutorialText", s[3]);
+		Assert.Contains("text ExitTutorialText", s[3]);
 		// Replay walks left again.
-		Assert.Contains("inspect Player position (6.3, -5.0, 0.0) forward (0.0, 0.0, 1.0) tag Player\n  rigidbody velocity (0.0, 0.0, 0.0) gravity True\n  animator MovementState 1", s[4]);
+		Assert.Contains("inspect Player position (6.3, -5.0, 0.0) forward (0.0, 0.0, 1.0) tag Player\n  rigidbody velocity (0.0, 0.0, 0.0) gravity True\n  animator MovementState 1", s[3]);
 		// Jumping: the barrel, the jump impulse, the jump button lit.
-		Assert.Contains("texture JumpButton: JumpButtonIndicate", s[5]);
-		Assert.Contains("object Barrel(Clone)", s[5]);
-		Assert.Contains("rigidbody velocity (0.0, 8.0, 0.0)", s[5]);
+		Assert.Contains("texture JumpButton: JumpButtonIndicate", s[4]);
+		Assert.Contains("object Barrel(Clone)", s[4]);
+		Assert.Contains("rigidbody velocity (0.0, 8.0, 0.0)", s[4]);
 		// Air support: the robot back at its screen anchor, where it stood after the first lesson.
-		Assert.Contains("text TutorialTopic: \"Air Support\"", s[6]);
-		Assert.Contains("inspect Player position (7.5, -5.0, 0.0)", s[6]);
-		Assert.Contains("audio AirSupportReady stopped", s[6]);
-		Assert.Contains("inspect Player position (7.5, -5.0, 0.0)", s[4]);
-		Assert.Contains("inspect Player position (4.8, -5.0, 0.0)", s[5]);
+		Assert.Contains("text TutorialTopic: \"Air Support\"", s[5]);
+		Assert.Contains("inspect Player position (7.5, -5.0, 0.0)", s[5]);
+		Assert.Contains("audio AirSupportReady stopped", s[5]);
+		Assert.Contains("inspect Player position (7.5, -5.0, 0.0)", s[3]);
+		Assert.Contains("inspect Player position (4.8, -5.0, 0.0)", s[4]);
 		// Three barrels shot: 98.5% + 3 x 0.5% = 100%, barrels and shots gone, ready once.
 		Assert.Single(run.Output.Split('\n'), l => l == "Tutorial AirStrike Ready");
-		Assert.Contains("texture AirSupportReadyTexture", s[7]);
-		Assert.DoesNotContain("AirSupportReadinessText", s[7]);
-		Assert.DoesNotContain("AirSupportNotReadyTexture", s[7]);
-		Assert.Contains("object Barrel(Clone)\n", s[7]);
-		Assert.DoesNotContain("Shot(Clone)", s[7]);
-		Assert.Contains("audio AirSupportReady playing", s[7]);
-		Assert.StartsWith("Scene", s[8]);
-		Assert.DoesNotContain("MainMenuSoundControl", s[8]);
+		Assert.Contains("texture AirSupportReadyTexture", s[6]);
+		Assert.DoesNotContain("AirSupportReadinessText", s[6]);
+		Assert.DoesNotContain("AirSupportNotReadyTexture", s[6]);
+		Assert.Contains("object Barrel(Clone)\n", s[6]);
+		Assert.DoesNotContain("Shot(Clone)", s[6]);
+		Assert.Contains("audio AirSupportReady playing", s[6]);
+		Assert.StartsWith("Scene", s[7]);
+		Assert.DoesNotContain("MainMenuSoundControl", s[7]);
 		Assert.Equal(0, run.Pref("StartGame"));
 		Assert.Equal(1, run.Pref("FirstGame"));
 	}
@@ -83,17 +77,18 @@ public class TutorialAndGameOverTests
 		GameRun run = GameRun.Play("Tutorial",
 			"wait 0.1; screen; click Instructions; screen; click Instructions; screen; click Instructions; screen;"
 			+ "click Instructions; screen; click Instructions; wait 0.1; screen", "StartGame=1 FirstGame=0");
-		string[] s = Screens(run);
-		Assert.Equal(7, s.Length);
-		Assert.Contains("text Instructions: \"Tap to continue\"", s[1]);
-		Assert.DoesNotContain("texture G", s[1]);
+		Assert.Equal(0, run.ExitCode);
+		string[] s = run.Screens();
+		Assert.Equal(6, s.Length);
+		Assert.Contains("text Instructions: \"Tap to continue\"", s[0]);
+		Assert.DoesNotContain("texture G", s[0]);
 		for (int page = 0; page < 4; page++) {
-			Assert.DoesNotContain("Instructions", s[page + 2]);
+			Assert.DoesNotContain("Instructions", s[page + 1]);
 			for (int other = 0; other < 4; other++)
-				Assert.Equal(other == page, s[page + 2].Contains("texture " + pages[other] + ":"));
+				Assert.Equal(other == page, s[page + 1].Contains("texture " + pages[other] + ":"));
 		}
-		Assert.StartsWith("Scene", s[6]);
-		Assert.DoesNotContain("MainMenuSoundControl", s[6]);
+		Assert.StartsWith("Scene", s[5]);
+		Assert.DoesNotContain("MainMenuSoundControl", s[5]);
 		Assert.Equal(0, run.Pref("StartGame"));
 		Assert.Equal(1, run.Pref("FirstGame"));
 	}
@@ -103,19 +98,20 @@ public class TutorialAndGameOverTests
 	{
 		GameRun run = GameRun.Play("GameOverScene", "wait 0.1; screen; inspect GameOverSoundScript; wait 5.8; screen; wait 0.2; screen",
 			"LastScore=1000 LastSurvivalTime=65 HighScore=1500 SurvivalTimeRecord=60 MusicEnabled=0 FacebookScoreUploaded=1");
-		string[] s = Screens(run);
-		Assert.Equal(4, s.Length);
+		Assert.Equal(0, run.ExitCode);
+		string[] s = run.Screens();
+		Assert.Equal(3, s.Length);
 		// 65 s: 65^1.5 = 524.04, cut to 524; 1000 + 524 = 1524 beats 1500.
-		Assert.Contains("text GameOver: \"Score: 1000\"", s[1]);
-		Assert.Contains("text SurvivalTimeScript: \"Survival Time 1:05\"", s[1]);
-		Assert.Contains("text SurvivalScoreText: \"Survival Score: 524\"", s[1]);
-		Assert.Contains("text TotalScoreText: \"Total Score: 1524\" yellow", s[1]);
-		Assert.Contains("object FireWorks(Clone)", s[1]);
-		Assert.DoesNotContain("RobotExplosion", s[1]);
-		Assert.Contains("audio NewHighScore playing", s[1]);
-		Assert.StartsWith("GameOverScene", s[2]);
-		Assert.StartsWith("MainMenu", s[3]);
-		Assert.Contains("text HighScore_Barrel: \"HighScore: 1524\"", s[3]);
+		Assert.Contains("text GameOver: \"Score: 1000\"", s[0]);
+		Assert.Contains("text SurvivalTimeScript: \"Survival Time 1:05\"", s[0]);
+		Assert.Contains("text SurvivalScoreText: \"Survival Score: 524\"", s[0]);
+		Assert.Contains("text TotalScoreText: \"Total Score: 1524\" yellow", s[0]);
+		Assert.Contains("object FireWorks(Clone)", s[0]);
+		Assert.DoesNotContain("RobotExplosion", s[0]);
+		Assert.Contains("audio NewHighScore playing", s[0]);
+		Assert.StartsWith("GameOverScene", s[1]);
+		Assert.StartsWith("MainMenu", s[2]);
+		Assert.Contains("text HighScore_Barrel: \"HighScore: 1524\"", s[2]);
 		Assert.Equal(1524, run.Pref("LastTotalScore"));
 		Assert.Equal(0, run.Pref("FacebookScoreUploaded"));
 		Assert.Equal(1524, run.Pref("HighScore"));
