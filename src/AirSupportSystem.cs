@@ -73,8 +73,8 @@ public class AirSupportSystem : MonoBehaviour {
 			
 		}
 
-		// The callAirSupport flag blocks a second strike while the three missiles are still
-		// launching, since GetKey fires on every held frame.
+		// The callAirSupport flag blocks a second strike until the strike is scored, since GetKey
+		// fires on every held frame.
 		if(!callAirSupport && Input.GetKey( KeyCode.C) && airStrikeReadiness >= 100.0f)
 		{	
 			callAirSupport = true;
@@ -131,7 +131,6 @@ public class AirSupportSystem : MonoBehaviour {
 		
 		transform.ScreenPlacement(ScreenPosition.UpperRight, new Vector2(50,0));
 		deployMissile();
-		callAirSupport = false;
 		Invoke ("calculateAirSupportScore", 4.0f);
 	}
 	
@@ -168,9 +167,10 @@ public class AirSupportSystem : MonoBehaviour {
 		
 		gameManagerObject.GetComponent<GameManager>().disableInvincibility();
 		
-		// Resets the charge and re-arms the ready sound for the next strike.
+		// Resets the charge and re-arms the ready sound and the strike for the next charge.
 		airStrikeReadiness = 0.0f;
 		soundObjectCreated = false;
+		callAirSupport = false;
 
 		powerBombTexture.enabled = true;
 		powerBombCountText.enabled = true;

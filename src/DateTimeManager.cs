@@ -58,43 +58,43 @@ public class DateTimeManager : MonoBehaviour {
 	// Saturday 0 days are added and the hour math below carries the time to midnight.
 	if(currentDate.DayOfWeek == DayOfWeek.Monday){
 			if(currentDate.Second == 0 && currentDate.Minute == 0){
-				resetDate = resetDate.AddDays(6.0);				
+				resetDate = resetDate.AddDays(5.0);				
 			}else{
 				resetDate = resetDate.AddDays(5.0);	
 			}
 		}else if(currentDate.DayOfWeek == DayOfWeek.Tuesday){
 			if(currentDate.Second == 0 && currentDate.Minute == 0){
-				resetDate = resetDate.AddDays(5.0);				
+				resetDate = resetDate.AddDays(4.0);				
 			}else{
 				resetDate = resetDate.AddDays(4.0);	
 			}
 		}else if(currentDate.DayOfWeek == DayOfWeek.Wednesday){
 			if(currentDate.Second == 0 && currentDate.Minute == 0){
-				resetDate = resetDate.AddDays(4.0);				
+				resetDate = resetDate.AddDays(3.0);				
 			}else{
 				resetDate = resetDate.AddDays(3.0);	
 			}
 		}else if(currentDate.DayOfWeek == DayOfWeek.Thursday){
 			if(currentDate.Second == 0 && currentDate.Minute == 0){
-				resetDate = resetDate.AddDays(3.0);				
+				resetDate = resetDate.AddDays(2.0);				
 			}else{
 				resetDate = resetDate.AddDays(2.0);	
 			}
 		}else if(currentDate.DayOfWeek == DayOfWeek.Friday){
 			if(currentDate.Second == 0 && currentDate.Minute == 0){
-				resetDate = resetDate.AddDays(2.0);				
+				resetDate = resetDate.AddDays(1.0);				
 			}else{
 				resetDate = resetDate.AddDays(1.0);	
 			}
 		}else if(currentDate.DayOfWeek == DayOfWeek.Saturday){
 			if(currentDate.Second == 0 && currentDate.Minute == 0){
-				resetDate = resetDate.AddDays(1.0);				
+				resetDate = resetDate.AddDays(0.0);				
 			}else{
 				resetDate = resetDate.AddDays(0.0);	
 			}
 		}else if(currentDate.DayOfWeek == DayOfWeek.Sunday){
 			if(currentDate.Second == 0 && currentDate.Minute == 0){
-				resetDate = resetDate.AddDays(7.0);				
+				resetDate = resetDate.AddDays(6.0);				
 			}else{
 				resetDate = resetDate.AddDays(6.0);	
 			}
@@ -115,8 +115,8 @@ public class DateTimeManager : MonoBehaviour {
 			resetDate = resetDate.AddMinutes(60 - currentDate.Minute - 1);
 		}
 		
-		// At 0 seconds this adds a full minute, which is why the zero-minute and zero-second day
-		// choices above add one more day.
+		// At 0 seconds this adds a full minute, which carries the hour and minute steps to the
+		// same midnight as at any other time.
 		resetDate = resetDate.AddSeconds(60 - currentDate.Second);
 		
 		

@@ -77,7 +77,7 @@ public class FBAutoLogin : FacebookLogin {
 			doubleCheckPing = true;
 			
 			
-			thereIsConnection = true;
+			thereIsConnection = false;
 		} //else
 
 	} //IEnumerator

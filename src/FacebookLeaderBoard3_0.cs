@@ -210,7 +210,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 			}
 
 		}
-		else
+		else if(!IsInvoking("touchScrollDecelerate"))
 		{
 			InvokeRepeating("touchScrollDecelerate",0,0.1f);
 		}
@@ -412,9 +412,10 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 			}
 			object friends;
 			myFriends.TryGetValue("friends", out friends);
-			Debug.Log("frindsH: " + friends.ToString());
+			Debug.Log("frindsH: " + friends);
 			List<object> friendList = new List<object>();
-			friendList = (List<object>)((Dictionary<string, object>)friends)["data"];
+			if(friends != null)
+				friendList = (List<object>)((Dictionary<string, object>)friends)["data"];
 			Debug.Log("friendsListCount" + friendList.Count);
 			for(int i = 0; i < friendList.Count; i++)
 			{
@@ -444,6 +445,10 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 				}
 				Debug.Log("It works!!");
 			}
+		}
+		else
+		{
+			Debug.Log(result.Error);
 		}
 
 	}
@@ -518,8 +523,11 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		Debug.Log(result.Text);
 
 		profilePicture = result.Texture;
-		Debug.Log("Image Height" + profilePicture.height);
-		Debug.Log("Image Width" + profilePicture.width);
+		if(profilePicture != null)
+		{
+			Debug.Log("Image Height" + profilePicture.height);
+			Debug.Log("Image Width" + profilePicture.width);
+		}
 		profilePicGrabSuccess = true;
 		myProfilePic = profilePicture;
 	}
@@ -536,8 +544,11 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		Debug.Log(result.Text);
 
 		profilePicture = result.Texture;
-		Debug.Log("Image Height" + profilePicture.height);
-		Debug.Log("Image Width" + profilePicture.width);
+		if(profilePicture != null)
+		{
+			Debug.Log("Image Height" + profilePicture.height);
+			Debug.Log("Image Width" + profilePicture.width);
+		}
 		profilePicGrabSuccess = true;
 
 		FBFriendsProfilePictures.Add(profilePicture);
@@ -610,6 +621,13 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		else
 		{
 			Debug.Log("Unable to obtain score");
+			// A failed request counts as no score, so the next one is still asked for.
+			FBScores.Add(0);
+			rowScoreObtained = true;
+			if(FBScores.Count == friendUserID.Count)
+			{
+				gotScores = true;
+			}
 		}
 	}
 
@@ -900,7 +918,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			if(currentDate.Second == 0 && currentDate.Minute == 0)
 			{
-				resetDate = resetDate.AddDays(6);
+				resetDate = resetDate.AddDays(5);
 			}
 			else
 			{
@@ -911,7 +929,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			if(currentDate.Second == 0 && currentDate.Minute == 0)
 			{
-				resetDate = resetDate.AddDays(5);
+				resetDate = resetDate.AddDays(4);
 			}
 			else
 			{
@@ -922,7 +940,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			if(currentDate.Second == 0 && currentDate.Minute == 0)
 			{
-				resetDate = resetDate.AddDays(4);
+				resetDate = resetDate.AddDays(3);
 			}
 			else
 			{
@@ -933,7 +951,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			if(currentDate.Second == 0 && currentDate.Minute == 0)
 			{
-				resetDate = resetDate.AddDays(3);
+				resetDate = resetDate.AddDays(2);
 			}
 			else
 			{
@@ -944,7 +962,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			if(currentDate.Second == 0 && currentDate.Minute == 0)
 			{
-				resetDate = resetDate.AddDays(2);
+				resetDate = resetDate.AddDays(1);
 			}
 			else
 			{
@@ -955,7 +973,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			if(currentDate.Second == 0 && currentDate.Minute == 0)
 			{
-				resetDate = resetDate.AddDays(1);
+				resetDate = resetDate.AddDays(0);
 			}
 			else
 			{
@@ -966,7 +984,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		{
 			if(currentDate.Second == 0 && currentDate.Minute == 0)
 			{
-				resetDate = resetDate.AddDays(7);
+				resetDate = resetDate.AddDays(6);
 			}
 			else
 			{

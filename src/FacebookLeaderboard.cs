@@ -112,10 +112,8 @@ public class FacebookLeaderboard : FacebookLogin
 
       //Returns to the main menu
       //If they click back to main menu or type ESC (When on pc) it returns back to the main menu
-      if (backToMainMenu.HitTest(Input.mousePosition))
+      if (Input.GetMouseButton(0) && backToMainMenu.HitTest(Input.mousePosition))
       {
-        // The back button is checked by hit-testing the mouse position on every frame, with no
-        // click needed.
         Application.LoadLevel("MainMenu");
       }
 
@@ -209,10 +207,11 @@ public class FacebookLeaderboard : FacebookLogin
             object frinds;
             List<object> friendslist = new List<object>();
             myFriends.TryGetValue ("friends", out frinds);
-            Debug.Log("frindsH: " + frinds.ToString());
+            Debug.Log("frindsH: " + frinds);
             // This expects the response shape {"friends": {"data": [{"id", "name"}, ...]}}. Each
             // entry supplies one ID and one name, both added at the same index.
-            friendslist = (List<object>) ((Dictionary<string, object>)frinds)["data"];
+            if (frinds != null)
+                friendslist = (List<object>) ((Dictionary<string, object>)frinds)["data"];
 
             Debug.Log("friendsListCount" + friendslist.Count);
             for (int i = 0; i < friendslist.Count; i++)
@@ -246,6 +245,10 @@ public class FacebookLeaderboard : FacebookLogin
                 }
                 Debug.Log("It works!!");
             }
+        }
+        else
+        {
+            Debug.Log(result.Error);
         }
     }
 
@@ -305,8 +308,11 @@ public class FacebookLeaderboard : FacebookLogin
       Debug.Log("Picture attempt_local");
       Debug.Log(result.Text);
       profilePicture = result.Texture;
-      Debug.Log("Image Height" + profilePicture.height);
-      Debug.Log("Image Width"  + profilePicture.width);
+      if (profilePicture != null)
+      {
+        Debug.Log("Image Height" + profilePicture.height);
+        Debug.Log("Image Width"  + profilePicture.width);
+      }
       profilePicGrabSuccess = true;
       // The player's own picture is kept in myProfilePic and is not placed in the leaderboard
       // lists.
@@ -320,8 +326,11 @@ public class FacebookLeaderboard : FacebookLogin
         Debug.Log("Picture attempt_local");
         Debug.Log(result.Text);
         profilePicture = result.Texture;
-        Debug.Log("Image Height" + profilePicture.height);
-        Debug.Log("Image Width"  + profilePicture.width);
+        if (profilePicture != null)
+        {
+            Debug.Log("Image Height" + profilePicture.height);
+            Debug.Log("Image Width"  + profilePicture.width);
+        }
         profilePicGrabSuccess = true;
         FBFriendsProfilePictures.Add(profilePicture);
         rowPicObtained = true;
@@ -386,6 +395,13 @@ public class FacebookLeaderboard : FacebookLogin
         else
         {
             Debug.Log("Unable to obtain score");
+            // A failed request counts as no score, so the next one is still asked for.
+            FBScores.Add(0);
+            rowScoreObtained = true;
+            if(FBScores.Count == friendUserID.Count)
+            {
+                gotScores = true;
+            }
         }
     }
 

@@ -321,7 +321,8 @@ public class FacebookLeaderboard2_0 : FacebookLogin {
 
 			Debug.Log("frindsH: " + friendsH);
 
-			friendsList = (List<object>)((Dictionary<string,object>)friendsH)["data"];
+			if(friendsH != null)
+				friendsList = (List<object>)((Dictionary<string,object>)friendsH)["data"];
 
 			Debug.Log("friendsListCount"+friendsList.Count);
 
@@ -363,6 +364,10 @@ public class FacebookLeaderboard2_0 : FacebookLogin {
 				Debug.Log("It works!!");
 
 			}//End if
+		}
+		else
+		{
+			Debug.Log(result.Error);
 		}
 
 	}//End getFBFriendsCallback
@@ -443,8 +448,11 @@ public class FacebookLeaderboard2_0 : FacebookLogin {
 		Debug.Log(result.Text);
 		profilePicture = result.Texture;
 		
-		Debug.Log("Image Height" + profilePicture.height);
-		Debug.Log("Image Width" + profilePicture.width);
+		if(profilePicture != null)
+		{
+			Debug.Log("Image Height" + profilePicture.height);
+			Debug.Log("Image Width" + profilePicture.width);
+		}
 		
 		profilePicGrabSuccess = true;
 
@@ -462,8 +470,11 @@ public class FacebookLeaderboard2_0 : FacebookLogin {
 		Debug.Log(result.Text);
 		profilePicture = result.Texture;
 		
-		Debug.Log("Image Height" + profilePicture.height);
-		Debug.Log("Image Width" + profilePicture.width);
+		if(profilePicture != null)
+		{
+			Debug.Log("Image Height" + profilePicture.height);
+			Debug.Log("Image Width" + profilePicture.width);
+		}
 		
 		profilePicGrabSuccess = true;
 
@@ -539,7 +550,13 @@ public class FacebookLeaderboard2_0 : FacebookLogin {
 		else
 		{
 			Debug.Log("Unable to obtain score");
-			
+			// A failed request counts as no score, so the next one is still asked for.
+			FBScores.Add(0);
+			rowScoreObtained = true;
+			if(FBScores.Count == friendUserID.Count)
+			{
+				gotScores = true;
+			}
 		}//End if
 	}//End getFBScoreCallback
 

@@ -129,7 +129,7 @@ public class FacebookLogin : MonoBehaviour {
 	
 	private void postToUserCallback(FBResult result)
 	{
-		if(result != null)
+		if(result.Error == null)
 		{
 			Debug.Log ("Status post successful!");
 			

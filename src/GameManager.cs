@@ -284,7 +284,7 @@ public class GameManager : MonoBehaviour {
 		{
 			if(!gamePaused)
 			{
-				slowMotionPause();
+				InvokeRepeating("slowMotionPause",  0f, 0.01f);
 			}
 		}
 
@@ -293,11 +293,11 @@ public class GameManager : MonoBehaviour {
 
 	private void OnApplicationFocus(bool focused)
 	{
-		if(focused)
+		if(!focused)
 		{
 			if(!gamePaused)
 			{
-				slowMotionPause();
+				InvokeRepeating("slowMotionPause",  0f, 0.01f);
 			}
 		}
 	}

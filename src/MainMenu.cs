@@ -710,6 +710,7 @@ public class MainMenu : FacebookLogin {
             postToUserWall.Add("name", name);
             postToUserWall.Add("caption", caption);
             postToUserWall.Add("description", description);
+            postToUserWall.Add("picture", pictureURL);
             // Every wall post links to the same fixed game page whatever the arguments.
             postToUserWall.Add("link", "www.dalleto.example/games/subsist");
 

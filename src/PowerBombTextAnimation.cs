@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class PowerBombTextAnimation : MonoBehaviour {
-	private Color textColor;
+	private Color textColor = Color.white;
 	private float r, g, b;
 	void Start () {
 	}

@@ -84,17 +84,19 @@ public class SoundControl : MonoBehaviour {
 						continue;
 					}
 					if (Input.touches[i].phase == TouchPhase.Began) {
-						// Unlike stopMusic and startMusic, this path changes neither musicMuted
-						// nor audio.enabled. Only the texture, playback and the stored key change.
+						// Unlike stopMusic, this path leaves audio.enabled on.
 						if(gameMusicControl.HitTest(Input.touches[i].position) && !musicMuted){
 
 							gameMusicControl.texture = unMuteMusicTexture;
 							audio.Stop ();
 							PlayerPrefs.SetInt("MusicEnabled", 0);
+							musicMuted = true;
 						}else if(gameMusicControl.HitTest(Input.touches[i].position) && musicMuted){
 							gameMusicControl.texture = muteMusicTexture;
+							audio.enabled = true;
 							audio.Play();
 							PlayerPrefs.SetInt("MusicEnabled", 1);
+							musicMuted = false;
 						}
 					}
 				}

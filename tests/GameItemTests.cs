@@ -129,7 +129,7 @@ public class GameItemTests
 			+ "screen;wait 1.5;screen;key C;wait 0.1;screen;inspect AirSupportSystem;contact CollisionEnter Barrel(Clone) Player;wait 0.1;"
 			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 0.1;"
 			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 0.1;inspect Barrel(Clone);wait 1;"
-			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 1.2;screen;wait 6.7;screen;wait 1;screen");
+			+ "contact ParticleCollision Barrel(Clone) AirSupportMissile(Clone);wait 1.2;screen;wait 3.4;key C;wait 3.3;screen;inspect AirSupportSystem;wait 1;screen");
 		string[] s = run.Screens();
 		Assert.Equal(0, run.ExitCode);
 		Assert.Contains("text AirStrikeReadinessText: \"0%\"", s[0]);
@@ -155,6 +155,8 @@ public class GameItemTests
 		Assert.Contains("text ScoreText: \"Score: " + (score + 5) + "\" white", s[5]);
 		Assert.Contains("text AirStrikeScoreText: \"+5\" green", s[5]);
 		Assert.Contains("text AirStrikeReadinessText: \"0%\"", s[5]);
+		// C between the last missile and the score calls no second strike.
+		Assert.Contains("inspect AirSupportSystem position (8.2, 5.0, 0.0)", s[5]);
 		Assert.Contains("texture PowerBombTexture", s[5]);
 		Assert.Contains("text PowerBombCountText", s[5]);
 		Assert.DoesNotContain("AirStrikeScoreText", s[6]);
@@ -365,6 +367,7 @@ public class PublicCallTests
 		animation.animateTextColor();
 		Level.Wait(0.25f);
 		Assert.True(text.guiText.color.r >= 1f && text.guiText.color.g >= 1f && text.guiText.color.b >= 1f);
+		Assert.Equal(1f, text.guiText.color.a);
 		Assert.True(text.guiText.pixelOffset.x > 0.1f);
 		animation.stopTextColorAnimation();
 		Assert.Equal(0f, text.guiText.pixelOffset.x);

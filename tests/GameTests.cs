@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -321,6 +322,55 @@ public class GameTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.InRange(steps, 99, 101);
 		Assert.False(resume.enabled);
+	}
+
+	// SoundControl, the earlier sound toggles: with the music stored off, touching the music control
+	// outside the menu turns it on, then off, then on.
+	[Fact]
+	public void SoundControlTouchTogglesTheMusicEachTime()
+	{
+		PlayerPrefs.SetInt("MusicEnabled", 0);
+		Scene();
+		GameObject sound = new GameObject("EarlierSoundControl");
+		AudioSource music = sound.AddComponent<AudioSource>();
+		SoundControl control = sound.AddComponent<SoundControl>();
+		foreach (string toggle in new[] { "EarlierMusicControl", "EarlierSoundEffectsControl" }) {
+			GameObject o = new GameObject(toggle);
+			o.AddComponent<Renderer>();
+			o.transform.position = new Vector3(0.5f, 0.5f, 0f);
+			o.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
+			if (toggle == "EarlierMusicControl") control.gameMusicControl = o.AddComponent<GUITexture>();
+			else control.soundEffectsControl = o.AddComponent<GUITexture>();
+		}
+		Level.Wait(0.02f);
+		foreach (int enabled in new[] { 1, 0, 1 }) {
+			Input.SetTouches(new Touch { phase = TouchPhase.Began, position = control.gameMusicControl.centre });
+			Engine.Step();
+			Input.SetTouches();
+			Engine.Step();
+			Assert.Equal(enabled, PlayerPrefs.GetInt("MusicEnabled"));
+			Assert.Equal(enabled == 1, music.enabled && music.isPlaying);
+		}
+	}
+
+	// Unity sends these when the app loses focus or goes to the background, and focus at start.
+	[Fact]
+	public void LosingFocusOrPausingTheAppSlowsToThePauseMenu()
+	{
+		GameManager m = Scene();
+		MethodInfo focus = typeof(GameManager).GetMethod("OnApplicationFocus", BindingFlags.NonPublic | BindingFlags.Instance);
+		focus.Invoke(m, new object[] { true });
+		Level.Wait(1f);
+		Assert.Equal(1f, Time.timeScale);
+		focus.Invoke(m, new object[] { false });
+		Level.Wait(8f);
+		Assert.True(m.gamePaused);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Level.Get<GUIText>("ResumeText").enabled);
+		m = Scene();
+		typeof(GameManager).GetMethod("OnApplicationPause", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, new object[] { true });
+		Level.Wait(8f);
+		Assert.True(m.gamePaused);
 	}
 
 	[Fact]

@@ -164,7 +164,7 @@ public class MenuTests
 	public void Leaderboard_FromMenu()
 	{
 		GameRun run = GameRun.Play("MainMenu", "wait 0.2;click LeaderBoardText;click FacebookLogin;wait 0.2;click LeaderBoardText;wait 0.5;"
-			+ "screen;touch LoadingText;drag 0 -200;screen;untouch;wait 3;screen;wait 1;screen;"
+			+ "screen;touch LoadingText;wait 0.5;drag 0 -200;screen;untouch;wait 1;screen;wait 8;screen;wait 1;screen;"
 			+ "touch LoadingText;drag 0 -200;untouch;wait 0.1;screen;touch LoadingText;wait 0.5;screen;untouch;key Escape;wait 0.2;click LeaderBoardText;click BackToMainMenu");
 		string[] screens = run.Screens();
 		Assert.Equal(1, Count(run.Output.Substring(0, run.Output.IndexOf("Login facebook")), "Loaded level"));
@@ -177,16 +177,20 @@ public class MenuTests
 		Assert.Equal(3, Count(run.Output, "Row pic Obtained!!!"));
 		Assert.Contains("drawn scroll (0.0, 0.0)", screens[0]);
 		Assert.Contains("drawn scroll (0.0, -200.0)", screens[1]);
-		string stopped = Regex.Match(screens[2], "drawn scroll .*").Value;
-		Assert.NotEqual("drawn scroll (0.0, -200.0)", stopped);
-		Assert.Contains(stopped, screens[3]);
+		// The fling of 200 pixels in 0.54 s slows by 4.5 every 0.1 s: still moving after 1 s,
+		// stopped after 9.
+		string moving = Regex.Match(screens[2], "drawn scroll .*").Value;
+		string stopped = Regex.Match(screens[3], "drawn scroll .*").Value;
+		Assert.NotEqual("drawn scroll (0.0, -200.0)", moving);
+		Assert.NotEqual(moving, stopped);
+		Assert.Contains(stopped, screens[4]);
 		// A second fling, stopped by a held finger.
-		string flung = Regex.Match(screens[4], "drawn scroll .*").Value;
+		string flung = Regex.Match(screens[5], "drawn scroll .*").Value;
 		Assert.NotEqual(stopped, flung);
-		Assert.Contains(flung, screens[5]);
-		int escape = screens[5].IndexOf("Loaded level MainMenu"), again = screens[5].IndexOf("Loaded level FacebookLeaderboard");
+		Assert.Contains(flung, screens[6]);
+		int escape = screens[6].IndexOf("Loaded level MainMenu"), again = screens[6].IndexOf("Loaded level FacebookLeaderboard");
 		Assert.InRange(escape, 0, again);
-		Assert.True(screens[5].LastIndexOf("Loaded level MainMenu") > again, screens[5]);
+		Assert.True(screens[6].LastIndexOf("Loaded level MainMenu") > again, screens[6]);
 		Assert.Equal(0, run.ExitCode);
 	}
 
@@ -238,7 +242,7 @@ public class MenuTests
 		Dictionary<string, string> fromMenu = FB.Posts.Last(p => p.GetValueOrDefault("name") == "Menu");
 		Dictionary<string, string> fromBase = FB.Posts.Last(p => p.GetValueOrDefault("name") == "Base");
 		Assert.Contains(".example/games/", fromMenu["link"]);
-		Assert.False(fromMenu.ContainsKey("picture"));
+		Assert.Equal("menu.png", fromMenu["picture"]);
 		Assert.Equal("base.png", fromBase["picture"]);
 		Assert.Equal(2, Count(Level.Log, "Status post successful!"));
 
@@ -319,6 +323,53 @@ public class MenuTests
 		Assert.StartsWith("Leaderboard {blue}", Engine.Drawn[0]);
 		Assert.Equal(rows, Engine.Drawn.Where(l => l.Length > 0 && char.IsDigit(l[0])).ToArray());
 		Assert.False(Level.Get<GUIText>("LoadingText").enabled);
+	}
+
+	// Rule: a failed picture or score reply still fills its row, so the next row is asked for; a
+	// friends reply without "friends" (none of them plays) leaves the player alone; a failed one
+	// is logged. The level's leaderboard and the two earlier ones.
+	[Theory]
+	[InlineData(typeof(FacebookLeaderBoard3_0))]
+	[InlineData(typeof(FacebookLeaderboard2_0))]
+	[InlineData(typeof(FacebookLeaderboard))]
+	public void LeaderboardsGoOnPastFailedRepliesAndNoFriends(Type type)
+	{
+		Level.Load("FacebookLeaderboard");
+		FB.Login("", null);
+		Level.Wait(0.02f);
+		Component board = new GameObject("Board").AddComponent(type);
+		Func<string, object> field = name => type.GetField(name, Hidden).GetValue(board);
+		Action<string, FBResult> reply = (callback, result) => type.GetMethod(callback, Hidden).Invoke(board, new object[] { result });
+		reply("getFBFriendsCallBack", new FBResult("{\"id\":\"1001\"}"));
+		Assert.Equal(new object[] { "1001" }, ((System.Collections.ArrayList)field("friendUserID")).ToArray());
+		reply("getUserProfilePictureCallback", new FBResult(null, "No picture"));
+		Assert.True((bool)field("rowPicObtained"));
+		reply("getFBScoreCallback", new FBResult(null, "No score"));
+		Assert.True((bool)field("rowScoreObtained"));
+		Assert.Equal(new object[] { 0 }, ((System.Collections.ArrayList)field("FBScores")).ToArray());
+		Assert.True((bool)field("gotScores"));
+		reply("getFBFriendsCallBack", new FBResult(null, "No friends list"));
+		Assert.Contains("No friends list", Level.Log);
+		FB.Logout();
+	}
+
+	// The earlier leaderboard goes back to the menu on a click on its back text, not on a hover.
+	[Fact]
+	public void EarlierLeaderboardGoesBackOnAClickOnly()
+	{
+		FB.Logout();
+		Level.Load("FacebookLeaderboard");
+		FacebookLeaderboard board = new GameObject("EarlierLeaderboard").AddComponent<FacebookLeaderboard>();
+		board.backToMainMenu = new GameObject("EarlierBack").AddComponent<GUIText>();
+		board.backToMainMenu.transform.position = new Vector3(0.1f, 0.93f, 1f);
+		board.backToMainMenu.transform.localScale = new Vector3(0.2f, 0.06f, 1f);
+		Input.SetMouse(false, board.backToMainMenu.centre);
+		Level.Wait(0.1f);
+		Assert.Equal("FacebookLeaderboard", Application.loadedLevelName);
+		Input.SetMouse(true, board.backToMainMenu.centre);
+		Engine.Step();
+		Input.SetMouse(false, Vector3.zero);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
 	// Rule: the countdown runs to the next Sunday 00:00 UTC, to the second. Its seconds are 0 only

@@ -289,6 +289,11 @@ namespace UnityEngine
 			invocations.RemoveAll(i => i.behaviour == (object)b && (method == null || i.method == method));
 		}
 
+		internal static bool IsInvoking(MonoBehaviour b, string method)
+		{
+			return invocations.Exists(i => i.behaviour == (object)b && i.method == method);
+		}
+
 		// A repeating invoke catches up on the calls that fell due within the frame.
 		static void RunInvocations()
 		{
