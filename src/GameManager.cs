@@ -760,8 +760,10 @@ public class GameManager : MonoBehaviour {
 			missilePeriod -= boostMissileRatePackageValue;
 			missileLauncherGameObject = GameObject.Find("MissileLauncher");
 			Debug.Log("" + missilePeriod);
-			// The launcher has to be told to re-read missilePeriod after it changes.
-			missileLauncherGameObject.GetComponent<MissileLauncher>().updateMissilePeriod();
+			// The launcher has to be told to re-read missilePeriod after it changes. Before the
+			// satellite there is none, and its launcher reads the period when it starts.
+			if(missileLauncherGameObject != null)
+				missileLauncherGameObject.GetComponent<MissileLauncher>().updateMissilePeriod();
 		}
 	}
 

@@ -353,6 +353,19 @@ public class GameTests
 		}
 	}
 
+	// Rule: a missile-rate boost before the satellite lowers the period that its launcher starts with.
+	[Fact]
+	public void MissileRateBoostBeforeTheSatelliteLowersItsStartingPeriod()
+	{
+		GameManager m = Scene();
+		float period = GameManager.missilePeriod;
+		m.increaseMissileFireRate();
+		Assert.Equal(period - m.boostMissileRatePackageValue, GameManager.missilePeriod);
+		m.activateSatellite();
+		Level.Wait(0.04f);
+		Assert.Equal(1, Engine.Live().Count(o => o.name == "HomingMissile(Clone)"));
+	}
+
 	// Unity sends these when the app loses focus or goes to the background, and focus at start.
 	[Fact]
 	public void LosingFocusOrPausingTheAppSlowsToThePauseMenu()
