@@ -213,6 +213,20 @@ public class GameItemTests
 
 	// Rules, in-process.
 
+	// Rule: a missile-rate boost before the satellite lowers the period that its launcher starts with.
+	[Fact]
+	public void MissileRateBoostBeforeTheSatelliteLowersItsStartingPeriod()
+	{
+		Level.Load("Scene");
+		GameManager manager = Level.Get<GameManager>("GameManagerObject");
+		float period = GameManager.missilePeriod;
+		manager.increaseMissileFireRate();
+		Assert.Equal(period - manager.boostMissileRatePackageValue, GameManager.missilePeriod);
+		manager.activateSatellite();
+		Level.Wait(0.04f);
+		Assert.Equal(1, Count("HomingMissile(Clone)"));
+	}
+
 	[Theory]
 	[InlineData("LowShield", false, 40)]
 	[InlineData("MidShield", false, 65)]

@@ -334,14 +334,15 @@ public class GameTests
 		GameObject sound = new GameObject("EarlierSoundControl");
 		AudioSource music = sound.AddComponent<AudioSource>();
 		SoundControl control = sound.AddComponent<SoundControl>();
-		foreach (string toggle in new[] { "EarlierMusicControl", "EarlierSoundEffectsControl" }) {
-			GameObject o = new GameObject(toggle);
+		Func<string, GUITexture> toggle = name => {
+			GameObject o = new GameObject(name);
 			o.AddComponent<Renderer>();
 			o.transform.position = new Vector3(0.5f, 0.5f, 0f);
 			o.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
-			if (toggle == "EarlierMusicControl") control.gameMusicControl = o.AddComponent<GUITexture>();
-			else control.soundEffectsControl = o.AddComponent<GUITexture>();
-		}
+			return o.AddComponent<GUITexture>();
+		};
+		control.gameMusicControl = toggle("EarlierMusicControl");
+		control.soundEffectsControl = toggle("EarlierSoundEffectsControl");
 		Level.Wait(0.02f);
 		foreach (int enabled in new[] { 1, 0, 1 }) {
 			Input.SetTouches(new Touch { phase = TouchPhase.Began, position = control.gameMusicControl.centre });
@@ -351,19 +352,6 @@ public class GameTests
 			Assert.Equal(enabled, PlayerPrefs.GetInt("MusicEnabled"));
 			Assert.Equal(enabled == 1, music.enabled && music.isPlaying);
 		}
-	}
-
-	// Rule: a missile-rate boost before the satellite lowers the period that its launcher starts with.
-	[Fact]
-	public void MissileRateBoostBeforeTheSatelliteLowersItsStartingPeriod()
-	{
-		GameManager m = Scene();
-		float period = GameManager.missilePeriod;
-		m.increaseMissileFireRate();
-		Assert.Equal(period - m.boostMissileRatePackageValue, GameManager.missilePeriod);
-		m.activateSatellite();
-		Level.Wait(0.04f);
-		Assert.Equal(1, Engine.Live().Count(o => o.name == "HomingMissile(Clone)"));
 	}
 
 	// Unity sends these when the app loses focus or goes to the background, and focus at start.
