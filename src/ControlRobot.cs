@@ -61,7 +61,7 @@ public class ControlRobot : InputControls {
 		usePowerBomb();
 		// Left and right are separate ifs, so only the key returned by getPressedKey acts in a
 		// frame.
-		if((int)getPressedKey() == (int)KeyCode.LeftArrow){
+		if(getPressedKey() == KeyCode.LeftArrow){
 			
 			//left arrow key
 			transform.position = new Vector3(transform.position.x - movementPerFrame,transform.position.y, 0);
@@ -74,7 +74,7 @@ public class ControlRobot : InputControls {
 			wasRunningLeft = true;
 
 		}
-		if((int)getPressedKey() == (int)KeyCode.RightArrow){
+		if(getPressedKey() == KeyCode.RightArrow){
 			
 			//right arrow key
 			transform.position = new Vector3(transform.position.x + movementPerFrame,transform.position.y, 0);
@@ -87,8 +87,8 @@ public class ControlRobot : InputControls {
 		
 		
 		// With no key and no touch, the idle state faces the way the robot last ran.
-		if((int)getPressedKey() != (int)KeyCode.LeftArrow && (int)getPressedKey() != (int)KeyCode.RightArrow &&
-			    getTouch() == 0){
+		if(getPressedKey() != KeyCode.LeftArrow && getPressedKey() != KeyCode.RightArrow &&
+			    getTouch() == noMove){
 				if(wasRunningLeft){
 					
 					RobotAnimator.SetInteger("MovementState", 4);
@@ -108,7 +108,7 @@ public class ControlRobot : InputControls {
 		// step.
 		switch(touchMovement){
 			
-		case 1:
+		case moveLeft:
 			
 			//move left
 			transform.position = new Vector3(transform.position.x - movementPerFrame,transform.position.y, 0);
@@ -118,7 +118,7 @@ public class ControlRobot : InputControls {
 			break;
 			
 			
-		case 2: 
+		case moveRight: 
 			//move right
 			transform.position = new Vector3(transform.position.x + movementPerFrame,transform.position.y, 0);
 			
@@ -127,8 +127,8 @@ public class ControlRobot : InputControls {
 			break;
 			
 		default:
-			if((int)getPressedKey() != (int)KeyCode.LeftArrow && (int)getPressedKey() != (int)KeyCode.RightArrow &&
-			    getTouch() == 0){
+			if(getPressedKey() != KeyCode.LeftArrow && getPressedKey() != KeyCode.RightArrow &&
+			    getTouch() == noMove){
 				if(wasRunningLeft){
 					
 					RobotAnimator.SetInteger("MovementState", 4);

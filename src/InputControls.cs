@@ -74,18 +74,18 @@ public class InputControls : MonoBehaviour{
 								if(ControlRobot.playerFlipped == false) {
 									if(rHit.collider.transform.name == "leftTouchButton"){ 
 										isRunningLeft = true;							// these two are meant to be for touch screen only
-										return 1;										
+										return moveLeft;										
 									} else if(rHit.collider.transform.name == "rightTouchButton"){
 										isRunningLeft = false;							// these two are meant to be for touch screen only
-										return 2;										
+										return moveRight;										
 									}									
 								}
 								else {
 									if(rHit.collider.transform.name == "leftTouchButton") {
-										return 2;
+										return moveRight;
 									}
 									else if(rHit.collider.transform.name == "rightTouchButton") {
-										return 1;
+										return moveLeft;
 									}
 								}
 							}
@@ -97,7 +97,7 @@ public class InputControls : MonoBehaviour{
 			}
 			
 		}
-		return 0;
+		return noMove;
 	}
 	
 	/// <summary>
