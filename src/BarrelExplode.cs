@@ -80,8 +80,7 @@ public class BarrelExplode : MonoBehaviour {
 			
 			GameObject gameManagerObject = GameObject.Find("GameManagerObject");
 		
-			GameObject barrel = gameObject;
-			barrel.GetComponent<ItemSpawn>().spawnItem(other.transform.position, Quaternion.identity);
+			gameObject.GetComponent<ItemSpawn>().spawnItem(other.transform.position, Quaternion.identity);
 			gameManagerObject.GetComponent<GameManager>().countBarrelsDestroyed();
 			Instantiate (shotImpactExplosion, transform.position, transform.rotation);
 			Destroy (gameObject);

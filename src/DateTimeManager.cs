@@ -49,7 +49,7 @@ public class DateTimeManager : MonoBehaviour {
 		Debug.Log("Current Date: "+currentDate.ToString());      
 		
 		Debug.Log("Current Day: "+currentDate.DayOfWeek);
-		resetDate = new DateTime(0,DateTimeKind.Utc);;
+		resetDate = new DateTime(0,DateTimeKind.Utc);
 		
 		resetDate = DateTime.UtcNow;
 	

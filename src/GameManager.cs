@@ -453,7 +453,7 @@ public class GameManager : MonoBehaviour {
 				} else {
 					// Right-side barrels get the X velocity mirrored so they fly inward. They keep
 					// no angular velocity from this code.
-					hazard.rigidbody.velocity = new Vector3(-(1f) * hazardVelocity.x, hazardVelocity.y ,  hazardVelocity.z);
+					hazard.rigidbody.velocity = new Vector3(-hazardVelocity.x, hazardVelocity.y ,  hazardVelocity.z);
 				}
 				yield return new WaitForSeconds(0.5f);
 				count++;
@@ -486,7 +486,7 @@ public class GameManager : MonoBehaviour {
 			hazard.rigidbody.angularVelocity = hazardAngularVelocity;
 			hazard.rigidbody.velocity = hazardVelocity;
 		} else {
-			hazard.rigidbody.velocity = new Vector3(-(1f) * hazardVelocity.x, hazardVelocity.y ,  hazardVelocity.z);
+			hazard.rigidbody.velocity = new Vector3(-hazardVelocity.x, hazardVelocity.y ,  hazardVelocity.z);
 		}
 
 		/* ADDING SOME MORE DIFFICULTY */
@@ -555,7 +555,7 @@ public class GameManager : MonoBehaviour {
 			hazard.rigidbody.angularVelocity = superHazardAngularVelocity;
 			hazard.rigidbody.velocity = superHazardVelocity;
 		} else {
-			hazard.rigidbody.velocity = new Vector3(-(1f) * superHazardVelocity.x, superHazardVelocity.y ,  superHazardVelocity.z);
+			hazard.rigidbody.velocity = new Vector3(-superHazardVelocity.x, superHazardVelocity.y ,  superHazardVelocity.z);
 		}
 
 	}

@@ -64,14 +64,13 @@ public class NewHighScore : MonoBehaviour {
 
 
 	/// <summary>
-	/// Returns time raised to survivalTimePower; a time of 0 gives 0 points for any positive power.
+	/// Returns lastSurvivalTime raised to survivalTimePower; a time of 0 gives 0 points for any
+	/// positive power.
 	/// </summary>
 	double calculateSurvivalTimePoints (){
 
-		int time = lastSurvivalTime;
-
 		// The cast at the call sites truncates, so 31.9 points shows as 31.
-		survivalTimePoints = Math.Pow(time, survivalTimePower);
+		survivalTimePoints = Math.Pow(lastSurvivalTime, survivalTimePower);
 		Debug.Log ("Survival Points: " + survivalTimePoints);
 
 		return survivalTimePoints;

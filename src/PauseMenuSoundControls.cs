@@ -58,11 +58,9 @@ public class PauseMenuSoundControls : MonoBehaviour {
 		}
 	}
 	public void clickSoundEffectsControls(){
-		bool gameIsPaused = true;
-		
 		// The non-short-circuit & evaluates both sides. The comparison with true is the same as
 		// testing gamePaused alone.
-		if(Input.GetMouseButtonUp(0) & gameManagerObject.GetComponent<GameManager>().gamePaused == gameIsPaused){
+		if(Input.GetMouseButtonUp(0) & gameManagerObject.GetComponent<GameManager>().gamePaused == true){
 			if(soundEffectsControl.HitTest(Input.mousePosition) && soundEffectsEnabled
 			&& gameManagerObject.GetComponent<GameManager>().gamePaused){
 				disableSoundEffects();

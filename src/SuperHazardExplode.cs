@@ -36,9 +36,8 @@ public class SuperHazardExplode : MonoBehaviour {
 		
 			GameObject gameManager = GameObject.Find ("GameManagerObject");
 		
-			GameObject hazardObject = gameObject;
 			// This object must carry ItemSpawn. The item spawns where the shot was.
-			hazardObject.GetComponent<ItemSpawn>().spawnItem(other.transform.position, Quaternion.identity);
+			gameObject.GetComponent<ItemSpawn>().spawnItem(other.transform.position, Quaternion.identity);
 		
 			// The double-score check comes first, so when both multipliers are active the double
 			// branch wins.
