@@ -304,7 +304,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 	{
 		//Request the scores of the app from Facebook...
 		//Data will be returned in JSON Format...
-		FB.API(string.Empty + FB.AppId + "/scores", HttpMethod.GET, getScoresCallback);
+		FB.API(FB.AppId + "/scores", HttpMethod.GET, getScoresCallback);
 	}
 
 	/// <summary>
@@ -396,7 +396,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		friendsFound = false;
 		string query = "/me?fields=friends.fields(name,id)";
 
-		FB.API(query, HttpMethod.GET, getFBFriendsCallBack, null);
+		FB.API(query, HttpMethod.GET, getFBFriendsCallBack);
 	}
 
 	private void getFBFriendsCallBack(FBResult result)
@@ -460,7 +460,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 	{
 		string query = "/me?fields=name";
 
-		FB.API(query, HttpMethod.GET, getUserFullNameCallback, null);
+		FB.API(query, HttpMethod.GET, getUserFullNameCallback);
 	}
 	
 	public void getUserFullNameCallback(FBResult result)
@@ -573,7 +573,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		//Make sure the user ID is the facebook ID...
 		string query = "/" + userID + "/scores";
 		
-		FB.API(query, HttpMethod.GET, getFBScoreCallback, null);
+		FB.API(query, HttpMethod.GET, getFBScoreCallback);
 	}
 
 	//This callback will complete the request of getting the score and put it into an ArrayList for use...
@@ -855,7 +855,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 		friendUserID.Clear();
 		Debug.Log("FBScores cleared: + Count: " + FBScores.Count);
 
-		int temp = 0;
+		int highestScore = 0;
 		int index = 0;
 
 		//Loop until we find the highest score..
@@ -866,12 +866,12 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 			for(int i = 0; i < scoresCopy.Count; i++)
 			{
 				// Scores are compared through int.Parse of their text, so every score must be a
-				// whole number. temp starts at 0, so a strict greater-than keeps the first of
-				// equal scores. When none of the remaining scores is above 0, index 0 is taken and
-				// their order is kept.
-				if(int.Parse(scoresCopy[i].ToString()) > temp)
+				// whole number. highestScore starts at 0, so a strict greater-than keeps the first
+				// of equal scores. When none of the remaining scores is above 0, index 0 is taken
+				// and their order is kept.
+				if(int.Parse(scoresCopy[i].ToString()) > highestScore)
 				{
-					temp = int.Parse(scoresCopy[i].ToString());
+					highestScore = int.Parse(scoresCopy[i].ToString());
 					index = i;
 				}
 			}
@@ -891,7 +891,7 @@ public class FacebookLeaderBoard3_0 : FacebookLogin
 			userIDCopy.RemoveAt(index);
 
 			Debug.Log("Score removed: ScoresArraySize: " + scoresCopy.Count);
-			temp = 0;
+			highestScore = 0;
 			index = 0;
 		}
 	}

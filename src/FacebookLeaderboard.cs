@@ -240,8 +240,8 @@ public class FacebookLeaderboard : FacebookLogin
             {
                 for(int i = 0; i < friendUserID.Count; i++)
                 {
-                    string temp = (string)friendUserID[i];
-                    Debug.Log(temp);
+                    string id = (string)friendUserID[i];
+                    Debug.Log(id);
                 }
                 Debug.Log("It works!!");
             }
@@ -559,7 +559,7 @@ public class FacebookLeaderboard : FacebookLogin
         // when nothing higher remains. It then comes from index 0 of what is left, which keeps
         // equal scores in their earlier order.
         int max = 0;
-        int currentMax = 0;
+        int maxIndex = 0;
 
 
         while(cloneScores.Count > 0)
@@ -569,22 +569,22 @@ public class FacebookLeaderboard : FacebookLogin
                 if(int.Parse(cloneScores[i].ToString()) > max)
                 {
                     max = int.Parse(cloneScores[i].ToString());
-                    currentMax = i;
+                    maxIndex = i;
                 }
             }
-            FBScores.Add(cloneScores[currentMax]);
-            FBFriendsProfilePictures.Add(clonePics[currentMax]);
-            friendName.Add(cloneNames[currentMax]);
-            friendUserID.Add(cloneID[currentMax]);
+            FBScores.Add(cloneScores[maxIndex]);
+            FBFriendsProfilePictures.Add(clonePics[maxIndex]);
+            friendName.Add(cloneNames[maxIndex]);
+            friendUserID.Add(cloneID[maxIndex]);
             Debug.Log("Score readded");
-            cloneScores.RemoveAt(currentMax);
-            clonePics.RemoveAt(currentMax);
-            cloneNames.RemoveAt(currentMax);
-            cloneID.RemoveAt(currentMax);
+            cloneScores.RemoveAt(maxIndex);
+            clonePics.RemoveAt(maxIndex);
+            cloneNames.RemoveAt(maxIndex);
+            cloneID.RemoveAt(maxIndex);
             Debug.Log("Score removed: ScoresArraySize: " + cloneScores.Count);
             // Both values are reset so the next pass searches the remaining entries from scratch.
             max = 0;
-            currentMax = 0;
+            maxIndex = 0;
         }
 
     }

@@ -356,9 +356,9 @@ public class FacebookLeaderboard2_0 : FacebookLogin {
 				
 				for(int k=0;k<friendUserID.Count;k++)
 				{
-					string temp = (string)friendUserID[k];
+					string id = (string)friendUserID[k];
 					
-					Debug.Log (temp);
+					Debug.Log (id);
 				}//End of for loop
 
 				Debug.Log("It works!!");
