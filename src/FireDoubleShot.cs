@@ -8,10 +8,10 @@ public class FireDoubleShot : MonoBehaviour {
 	
 	void Start () 
 	{
-		GameObject theGameObject = GameObject.Find("GameManagerObject");
+		GameObject gameManagerObject = GameObject.Find("GameManagerObject");
 		// Runs only while the double or triple shot power-up is active; otherwise the shot keeps
 		// its spawn velocity.
-		if(theGameObject.GetComponent<GameManager>().isDoubleShotEnabled() ||theGameObject.GetComponent<GameManager>().isTripleShotEnabled() )
+		if(gameManagerObject.GetComponent<GameManager>().isDoubleShotEnabled() ||gameManagerObject.GetComponent<GameManager>().isTripleShotEnabled() )
 		{
 			X = transform.localScale.x;
 			

@@ -19,9 +19,9 @@ public class FireShot : MonoBehaviour
 		if(inputControlsGameObject.GetComponent<InputControls>().runningLeft()) //If the player is running left
 		{
 
-			GameObject theGameObject = GameObject.Find("GameManagerObject");
+			GameObject gameManagerObject = GameObject.Find("GameManagerObject");
 			
-			if(theGameObject.GetComponent<GameManager>().isSingleShotEnabled() ||theGameObject.GetComponent<GameManager>().isDoubleShotEnabled() ||theGameObject.GetComponent<GameManager>().isTripleShotEnabled())//if basic laser is enabled
+			if(gameManagerObject.GetComponent<GameManager>().isSingleShotEnabled() ||gameManagerObject.GetComponent<GameManager>().isDoubleShotEnabled() ||gameManagerObject.GetComponent<GameManager>().isTripleShotEnabled())//if basic laser is enabled
 			{
 				// Negated right axis sends the shot left with no vertical speed.
 				rigidbody.velocity = new Vector3((-1)*(transform.right.x)*shotVelocity, 0, 0);//Velocity moves you in the direction for the shot

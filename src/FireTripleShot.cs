@@ -8,10 +8,10 @@ public class FireTripleShot : MonoBehaviour {
 	
 	void Start () 
 	{
-		GameObject theGameObject = GameObject.Find("GameManagerObject");
+		GameObject gameManagerObject = GameObject.Find("GameManagerObject");
 		// Runs only with the triple shot active; its upward speed of 10 separates it from the
 		// double shot's 5.
-		if(theGameObject.GetComponent<GameManager>().isTripleShotEnabled())
+		if(gameManagerObject.GetComponent<GameManager>().isTripleShotEnabled())
 		{
 			X = transform.localScale.x;
 			

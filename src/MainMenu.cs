@@ -544,7 +544,7 @@ public class MainMenu : FacebookLogin {
 
     }
 
-    private void resetFollowButton()
+    private void resetLoginButton()
     {
         buttonPressed = false;
     }
@@ -706,15 +706,15 @@ public class MainMenu : FacebookLogin {
 
         if (FB.IsLoggedIn)
         {
-            Dictionary<string, string> postToUserWall = new Dictionary<string, string>();
-            postToUserWall.Add("name", name);
-            postToUserWall.Add("caption", caption);
-            postToUserWall.Add("description", description);
-            postToUserWall.Add("picture", pictureURL);
+            Dictionary<string, string> queryParams = new Dictionary<string, string>();
+            queryParams.Add("name", name);
+            queryParams.Add("caption", caption);
+            queryParams.Add("description", description);
+            queryParams.Add("picture", pictureURL);
             // Every wall post links to the same fixed game page whatever the arguments.
-            postToUserWall.Add("link", "www.dalleto.example/games/subsist");
+            queryParams.Add("link", "www.dalleto.example/games/subsist");
 
-            FB.API("me/feed", Facebook.HttpMethod.POST, postToUserCallback, postToUserWall);
+            FB.API("me/feed", Facebook.HttpMethod.POST, postToUserCallback, queryParams);
             Debug.Log("Post attempted");
         }
 

@@ -132,7 +132,7 @@ public class MainMenuSoundControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Touch version of the music toggle; the shown Update never calls it.
+    /// Touch version of the music toggle; Update never calls it.
     /// </summary>
     private void touchSoundControls()
     {
