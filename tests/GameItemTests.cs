@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 7: pickups, timed drops, shield light, power bomb, air support, satellite and score
-/// multiplier in the level Scene (jobs 17-23), then their rules in-process.</summary>
+/// <summary>Pickups, timed drops, shield light, power bomb, air support, satellite and score
+/// multiplier in the level Scene, then their rules in-process.</summary>
 public class GameItemTests
 {
 	const string Shoot = "contact TriggerEnter Barrel(Clone) Shot(Clone)";
@@ -368,7 +368,7 @@ public class GameItemTests
 	}
 }
 
-/// <summary>Job 28's public calls: PowerBombTextAnimation, ScreenPositioning, GUIAspectRatioScale, RandomShockWaves.</summary>
+/// <summary>The public calls: PowerBombTextAnimation, ScreenPositioning, GUIAspectRatioScale, RandomShockWaves.</summary>
 public class PublicCallTests
 {
 	[Fact]

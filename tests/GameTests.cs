@@ -6,7 +6,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-/// <summary>Issue 6: the game level Scene (jobs 11-16, 24, 25) and GameManager's rules.</summary>
+/// <summary>The game level Scene and GameManager's rules.</summary>
 public class GameTests
 {
 	const string Shoot = "contact TriggerEnter Barrel(Clone) Shot(Clone);wait 0.02;";

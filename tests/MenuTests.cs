@@ -7,7 +7,7 @@ using Facebook;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: splash, auto-login, main menu, Facebook, leaderboard and ads.</summary>
+/// <summary>Splash, auto-login, main menu, Facebook, leaderboard and ads.</summary>
 public class MenuTests
 {
 	const string NoPlayer = "{\"appId\":\"1\",\"users\":[]}";
@@ -15,7 +15,7 @@ public class MenuTests
 
 	static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
 
-	// Job 1: the logo fades in over the black cover, fades out from 4.5 s, then the main menu at 6.5 s.
+	// The logo fades in over the black cover, fades out from 4.5 s, then the main menu at 6.5 s.
 	[Fact]
 	public void Splash_FadesInAndOutThenLoadsMainMenu()
 	{
@@ -31,7 +31,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 2: auto-login off goes straight to the menu; on, the text shows while Init and Login run,
+	// Auto-login off goes straight to the menu; on, the text shows while Init and Login run,
 	// and the menu loads once logged in or once the login failed.
 	[Theory]
 	[InlineData("FbAutoLogin=0", null, "MainMenu", null)]
@@ -47,7 +47,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 3: high score, banner on the first frame, the cover cleared and left at 0, a ping every
+	// High score, banner on the first frame, the cover cleared and left at 0, a ping every
 	// 6 s, and the sound toggles kept in prefs and across loads as one instance, hidden elsewhere.
 	[Fact]
 	public void MainMenu_Opens()
@@ -75,7 +75,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 4 and the start routing rule: FirstGame 0 or any value but 1 leaves firstGame true (the
+	// Start and its routing rule: FirstGame 0 or any value but 1 leaves firstGame true (the
 	// tutorial with StartGame 1); 1 goes to the game without the menu music.
 	[Theory]
 	[InlineData(0, "Tutorial_new", 1)]
@@ -91,7 +91,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 5: the tutorial button opens Tutorial_new, Exit quits.
+	// The tutorial button opens Tutorial_new, Exit quits.
 	[Theory]
 	[InlineData("LaunchTutorial", "Banner: destroyed\nLoaded level Tutorial_new\n")]
 	[InlineData("Exit", "Quit\n")]
@@ -102,7 +102,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 6: login from the menu, the score upload and the high score post once; Exit & log off
+	// Login from the menu, the score upload and the high score post once; Exit & log off
 	// logged in quits; logged out it only clears auto-login, and a click on login while one is
 	// under way reloads the menu after 3 s.
 	[Fact]
@@ -141,7 +141,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 7: brag posts the last score and survival time; a follow button opens its page once,
+	// Brag posts the last score and survival time; a follow button opens its page once,
 	// and a later click reloads the menu 1 s after, which lets it open again.
 	[Fact]
 	public void BragAndFollow()
@@ -158,7 +158,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 8: the leaderboard from the menu once logged in: rows, highlight, countdown, a drag and a
+	// The leaderboard from the menu once logged in: rows, highlight, countdown, a drag and a
 	// fling that slows to a stop, back by Escape and by the back text.
 	[Fact]
 	public void Leaderboard_FromMenu()
@@ -194,7 +194,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 27: the banner asked for in the menu and in the game, destroyed before the level change.
+	// The banner asked for in the menu and in the game, destroyed before the level change.
 	[Fact]
 	public void Banner_MenuAndGame()
 	{
@@ -205,7 +205,7 @@ public class MenuTests
 		Assert.Equal(0, run.ExitCode);
 	}
 
-	// Job 27: nothing in the game asks for an interstitial, so through the menu's AdsObject.
+	// Nothing in the game asks for an interstitial, so through the menu's AdsObject.
 	[Fact]
 	public void Interstitial_ShowsOnceLoaded()
 	{
@@ -222,7 +222,7 @@ public class MenuTests
 		Assert.EndsWith("HandleInterstitialOpened event received\nInterstitial is not ready yet.\n", Level.Log);
 	}
 
-	// Job 28: both postToUserWall methods (MainMenu's hides FacebookLogin's) post to me/feed when
+	// Both postToUserWall methods (MainMenu's hides FacebookLogin's) post to me/feed when
 	// logged in, and only say so when logged out.
 	[Fact]
 	public void PostToUserWall()
